@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// This is exposed to Lua to carry a login success flag.
+/// </summary>
+[SLua.CustomLuaClass]
+    public class LoginResultData
+{
+    public bool isSuc;
+}

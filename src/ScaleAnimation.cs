@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[SLua.CustomLuaClass]
+public class ScaleAnimation : TTweenAnimation
+{
+    public Vector3 from = new Vector3(0.5f, 0.5f, 0.5f);
+    public Vector3 to = new Vector3(1, 1, 1);
+
+    protected override void TweenPlayIntervarl(float value)
+    {
+
+        // Linear blend between from and to on all three axes.
+        tv3 = from * (1.0f - value) + to * value;
+        transform.localScale = tv3;
+    }
+}
