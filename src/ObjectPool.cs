@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Objects handed out and taken back; actionOnGet and actionOnRelease run on each, and may be null.
+/// </summary>
+public class ObjectPool<T> where T : new()
+{
+    private readonly Stack<T> m_Stack = new Stack<T>();
+    private readonly Action<T> m_ActionOnGet;
+    private readonly Action<T> m_ActionOnRelease;
+
+    public ObjectPool(Action<T> actionOnGet, Action<T> actionOnRelease)
+    {
+        m_ActionOnGet = actionOnGet;
+        m_ActionOnRelease = actionOnRelease;
+    }
+
+    public T Get()
+    {
+        T element = m_Stack.Count == 0 ? new T() : m_Stack.Pop();
+        if (m_ActionOnGet != null)
+        {
+            m_ActionOnGet(element);
+        }
+        return element;
+    }
+
+    public void Release(T element)
+    {
+        // Taking the same object back twice would hand it out twice.
+        if (m_Stack.Contains(element))
+        {
+            Debug.LogError("ObjectPool: the object is already released to the pool.");
+            return;
+        }
+        if (m_ActionOnRelease != null)
+        {
+            m_ActionOnRelease(element);
+        }
+        m_Stack.Push(element);
+    }
+}

@@ -1,0 +1,4 @@
+// The UI animations import this namespace; nothing in it is used.
+namespace TPUIGlobalConst
+{
+}
