@@ -67,9 +67,23 @@ public class AnimationTool : TrunkAnimation, ISington
         RotateTo(o.transform, p);
     }
     /// <summary>
-    /// This is a no-op, so the alpha reset after a hide has no effect.
+    /// Sets the alpha of the object's CanvasGroup when it has one, otherwise of every graphic under it.
     /// </summary>
-    public static void SetObjectAlpha(GameObject o, float alpha) { }
+    public static void SetObjectAlpha(GameObject o, float alpha)
+    {
+        var group = o.GetComponent<CanvasGroup>();
+        if (group != null)
+        {
+            group.alpha = alpha;
+            return;
+        }
+        foreach (var graphic in o.GetComponentsInChildren<UnityEngine.UI.Graphic>())
+        {
+            Color c = graphic.color;
+            c.a = alpha;
+            graphic.color = c;
+        }
+    }
 
 
     public static IEnumerator YieldPlayNDestroy(TrunkAnimation script)

@@ -33,5 +33,6 @@ public class TGUIUtils
 
 	public static void Destroy_Object(UnityEngine.Object obj)
 	{
+		UnityEngine.Object.Destroy(obj);
 	}
 }
