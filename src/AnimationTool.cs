@@ -77,7 +77,7 @@ public class AnimationTool : TrunkAnimation, ISington
             group.alpha = alpha;
             return;
         }
-        foreach (var graphic in o.GetComponentsInChildren<UnityEngine.UI.Graphic>())
+        foreach (var graphic in o.GetComponentsInChildren<UnityEngine.UI.Graphic>(true))
         {
             Color c = graphic.color;
             c.a = alpha;

@@ -27,7 +27,7 @@ public class EffectManager : MonoBehaviour, ISington
     private void PlaySingleEffect(EffectInfo info, int layer)
     {
         // Runs before the null check below, so a null info throws here first.
-        Transform[] trans = info.transform.GetComponentsInChildren<Transform>();
+        Transform[] trans = info.transform.GetComponentsInChildren<Transform>(true);
         for (int i = 0; i < trans.Length; i++) {
             trans[i].gameObject.layer = layer;
         }

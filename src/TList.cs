@@ -177,13 +177,12 @@ public class TList : TScroller {
             return;
         }
 
-        // Equal scores compare as 0, so List.Sort may order them either way; incremental inserts
-        // instead break ties by id.
+        // Equal scores go in ascending id order, as incremental inserts do.
         datas.Sort((TListDataItem a, TListDataItem b) => {
             if (a.score > b.score) {
                 return sortClock ? 1 : -1;
             } else if (a.score == b.score) {
-                return 0;
+                return a.id.CompareTo(b.id);
             } else {
                 return sortClock ? -1 : 1;
             }   
@@ -511,9 +510,8 @@ public class TList : TScroller {
                 this.onSelectFunc(id);
             }
             this.UpdateData(id);
-            this.selectId = id;
-            
         }
+        this.selectId = id;
     }
 
     public float GetPosWithIndex(int index) {

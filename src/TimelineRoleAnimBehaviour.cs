@@ -21,7 +21,7 @@ public class TimelineRoleAnimBehaviour : PlayableBehaviour {
         if (null == role) return;
     }
 
-    public void ProcessFrame(Playable playable, FrameData info, object playerData) {
+    public override void ProcessFrame(Playable playable, FrameData info, object playerData) {
         if (null == role) return;
         if (skillName == null)
             return;

@@ -25,6 +25,15 @@ public abstract class World : IDisposable
         Application.version = "1.0.1";
         Screen.width = 1080;
         Screen.height = 1920;
+        // The project's statics that a run may change.
+        AppConfig.instance = null;
+        TText.getValueFunc = null;
+        AudioManager.preName = "";
+        NotchAdjust.isNotch = false;
+        AnimationTool.isPaused = false;
+        AnimationTool.timeScale = 1;
+        AnimationTool.isRealTime = true;
+        AnimationTool.isFixedUnRealTime = false;
     }
 
     public virtual void Dispose()

@@ -13,9 +13,22 @@ namespace UnityEngine
         {
             m_Name = className;
             string name = className.Replace('/', '.').Replace('$', '+');
-            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-                if ((m_Type = asm.GetType(name, false)) != null) break;
+            if ((m_Type = Find(name)) == null)
+            {
+                // also the assemblies the loaded ones reference that no code has touched yet
+                foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+                    foreach (var r in asm.GetReferencedAssemblies())
+                        try { Assembly.Load(r); } catch (Exception) { }
+                m_Type = Find(name);
+            }
             if (m_Type == null) throw new UnityException("java.lang.ClassNotFoundException: " + className);
+        }
+
+        static Type Find(string name)
+        {
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+                if (asm.GetType(name, false) is Type t) return t;
+            return null;
         }
 
         public void CallStatic(string methodName, params object[] args) => Call(m_Type, null, methodName, args, m_Name);

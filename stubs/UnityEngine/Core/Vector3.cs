@@ -57,9 +57,10 @@ namespace UnityEngine
             float angle = Angle(cur, target) * Mathf.Deg2Rad;
             float mag = mc + Mathf.Clamp(mt - mc, -maxMagnitudeDelta, maxMagnitudeDelta);
             if (angle < kEpsilon) return target.normalized * mag;
-            float t = Math.Min(1f, maxRadians / angle);
-            Quaternion r = Quaternion.Slerp(Quaternion.identity, Quaternion.FromToRotation(cur, target), t);
-            return (r * cur).normalized * mag;
+            float step = Mathf.Clamp(maxRadians, angle - Mathf.PI, angle);   // a negative step turns away, at most to the opposite
+            Vector3 axis = Cross(cur / mc, target / mt);
+            if (axis.sqrMagnitude < 1e-12f) axis = Cross(right, cur).sqrMagnitude < 1e-6f ? Cross(up, cur) : Cross(right, cur);
+            return (Quaternion.AngleAxis(step * Mathf.Rad2Deg, axis) * cur).normalized * mag;
         }
         public static float Angle(Vector3 from, Vector3 to)
         {

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.UI.Text, UnityEngine.Font and the text enums): plain metrics, the same on
-// every machine: a character is fontSize * 0.5 wide, a line fontSize * lineSpacing high; rich-text tags take no room.
+// every machine: a character is fontSize * 0.5 wide, a line fontSize * lineSpacing high; rich-text tags take no room,
+// except a <quad> (width 1), a square of fontSize: two character cells.
 // Wrapping (HorizontalWrapMode.Wrap) breaks lines by characters at the rect's width. One quad per visible character.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -43,7 +44,8 @@ namespace UnityEngine
             return Lines(str, s.richText, s.fontSize * 0.5f, wrap).Count * s.fontSize * s.lineSpacing;
         }
 
-        internal static string StripTags(string s, bool richText) => s == null ? "" : richText ? s_Tags.Replace(s, "") : s;
+        static readonly Regex s_Quad = new Regex(@"<quad( [^>]*)?>", RegexOptions.Compiled);
+        internal static string StripTags(string s, bool richText) => s == null ? "" : richText ? s_Tags.Replace(s_Quad.Replace(s, "\u25A0\u25A0"), "") : s;
 
         // visible lines (tags removed when rich), broken by characters at width when width > 0
         internal static List<string> Lines(string s, bool richText, float charWidth, float width)

@@ -1,0 +1,53 @@
+// J24 Pools: EasyObjectPool, SuperObjectPool (SinglePool), ListPool and ObjectPool handing objects out and back.
+using System.Collections.Generic;
+using Xunit;
+
+public class PoolTests : World
+{
+    class Thing
+    {
+    }
+
+    [Fact]
+    public void J24_Pools_ReuseObjectsClearEachOnceAndHandBackEmptyLists()
+    {
+        var cleared = new List<object>();
+        var easy = new EasyObjectPool<Thing>(() => new Thing(), cleared.Add);
+        Thing a = easy.Get(), b = easy.Get();
+        easy.PushBack(a);
+        Assert.Same(a, easy.Get());
+        easy.PushBack(new Thing());
+        easy.Clear();
+        Assert.Equal(new object[] { a, b }, cleared);
+
+        cleared.Clear();
+        SuperObjectPool.Create<Thing>(() => new Thing(), cleared.Add);
+        var c = SuperObjectPool.Get<Thing>();
+        SuperObjectPool.Push(c);
+        Assert.Same(c, SuperObjectPool.Get<Thing>());
+        var d = SuperObjectPool.Get<Thing>();
+        SuperObjectPool.Remove<Thing>();
+        Assert.Equal(new object[] { c, d }, cleared);
+        Assert.Throws<KeyNotFoundException>(() => SuperObjectPool.Get<Thing>());
+
+        var list = ListPool<int>.Get();
+        list.AddRange(new[] { 1, 2 });
+        ListPool<int>.Release(list);
+        var again = ListPool<int>.Get();
+        Assert.Same(list, again);
+        Assert.Empty(again);
+    }
+
+    [Fact]
+    public void J24_ObjectPool_SecondReleaseOfTheSameObjectIsRefused()
+    {
+        int gets = 0, releases = 0;
+        var pool = new ObjectPool<Thing>(t => gets++, t => releases++);
+        var a = pool.Get();
+        pool.Release(a);
+        pool.Release(a);
+        Assert.Same(a, pool.Get());
+        Assert.NotSame(a, pool.Get());
+        Assert.Equal((3, 1), (gets, releases));
+    }
+}
