@@ -113,6 +113,10 @@ public class ScreenMask : Image, IPointerClickHandler, IPointerDownHandler {
 
     public void OnPointerClick(PointerEventData eventData)
     {
+        if (!isPlaying)
+        {
+            StartCoroutine(YieldClick());
+        }
     }
     bool isPlaying;
     /// <summary>

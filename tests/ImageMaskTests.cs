@@ -174,7 +174,7 @@ public class ImageMaskTests : World
         go.transform.SetParent(canvas.transform);
         go.SetActive(false);
         var mask = go.AddComponent<ScreenMask>();
-        go.AddComponent<ShaderAnimation>();
+        go.AddComponent<ShaderAnimation>().shaderName = "width";
         mask.maskBtn = Ui<TButton>(go.transform);
         int done = 0;
         mask.Show(new Vector3(300, 500, 0), 50, true, () => done++);
@@ -184,6 +184,11 @@ public class ImageMaskTests : World
         Assert.Equal(new Vector3(300, 500, 0), mask.maskBtn.transform.localPosition);
         Assert.Equal(300, mask.material.GetFloat("posX"));
         Assert.Equal(500, mask.material.GetFloat("posY"));
+        mask.OnPointerClick(new PointerEventData(EventSystem.current));
+        Assert.Equal(0.7f, mask.color.a, 3);
+        Frames(60);
+        Assert.Equal(50 * Mathf.Min(1080 / 750f, 1920 / 1344f), mask.material.GetFloat("width"), 3);
+        Assert.Equal(Color.clear, mask.color);
         mask.maskBtn.OnPointerClick(new PointerEventData(EventSystem.current));
         Assert.Equal(1, done);
         Assert.False(go.activeSelf);
