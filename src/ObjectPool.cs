@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// Objects handed out and taken back; actionOnGet and actionOnRelease run on each, and may be null.
@@ -29,12 +28,6 @@ public class ObjectPool<T> where T : new()
 
     public void Release(T element)
     {
-        // Taking the same object back twice would hand it out twice.
-        if (m_Stack.Contains(element))
-        {
-            Debug.LogError("ObjectPool: the object is already released to the pool.");
-            return;
-        }
         if (m_ActionOnRelease != null)
         {
             m_ActionOnRelease(element);

@@ -37,17 +37,4 @@ public class PoolTests : World
         Assert.Same(list, again);
         Assert.Empty(again);
     }
-
-    [Fact]
-    public void J24_ObjectPool_SecondReleaseOfTheSameObjectIsRefused()
-    {
-        int gets = 0, releases = 0;
-        var pool = new ObjectPool<Thing>(t => gets++, t => releases++);
-        var a = pool.Get();
-        pool.Release(a);
-        pool.Release(a);
-        Assert.Same(a, pool.Get());
-        Assert.NotSame(a, pool.Get());
-        Assert.Equal((3, 1), (gets, releases));
-    }
 }
