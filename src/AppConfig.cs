@@ -1,8 +1,10 @@
+using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// The build's config: its version and the Lua config and mediator lists. Read from the JSON
-/// TextAsset Resources/AppConfig; when there is none, instance is null.
+/// The build's config: its version and the Lua config and mediator lists. Read from the JSON file
+/// that the decompress folder holds under its hex name, as the Lua files are, else from the TextAsset
+/// Resources/AppConfig; when there is neither, instance is null.
 /// </summary>
 public class AppConfig : ScriptableObject
 {
@@ -14,13 +16,23 @@ public class AppConfig : ScriptableObject
 
     public static void Init()
     {
-        var asset = Resources.Load<TextAsset>("AppConfig");
-        if (asset == null)
+        string path = Path.Combine(AssetBundlePathDefine.deCompressPath, SlothALG.EncodeHexString("AppConfig") + ".bytes");
+        string text;
+        if (File.Exists(path))
         {
-            instance = null;
-            return;
+            text = File.ReadAllText(path);
+        }
+        else
+        {
+            var asset = Resources.Load<TextAsset>("AppConfig");
+            if (asset == null)
+            {
+                instance = null;
+                return;
+            }
+            text = asset.text;
         }
         instance = CreateInstance<AppConfig>();
-        JsonUtility.FromJsonOverwrite(asset.text, instance);
+        JsonUtility.FromJsonOverwrite(text, instance);
     }
 }

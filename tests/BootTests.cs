@@ -41,18 +41,18 @@ public class BootTests : World
     }
 
     [Theory]
-    [InlineData("1.0.2", true)]
+    [InlineData("1.0.0", true)]
     [InlineData("1.1.1", true)]
-    [InlineData("1.0.0", false)]
-    public void J1_VersionCheck_AnUnfitVersionEmptiesDecompressAndReloads(string version, bool unfit)
+    [InlineData("1.0.2", false)]
+    public void J1_VersionCheck_AnUnfitConfigInDecompressEmptiesItAndReloadsOnce(string version, bool unfit)
     {
-        var dir = Folder("decompress");
-        Boot(version);
+        var dir = Folder("decompress", "417070436f6e666967.bytes", "{\"version\":\"" + version + "\"}");
+        Boot("1.0.1");
         Frames(1);
         Assert.Equal(unfit ? 0 : 1, Directory.GetFiles(dir).Length);
-        Assert.Equal(unfit ? 2 : 1, builds);
         Frames(4);
-        Assert.Equal(unfit ? 0 : 1, MiniTapSDK.instance.fullScreenRequests);
+        Assert.Equal(unfit ? 2 : 1, builds);
+        Assert.Equal(1, MiniTapSDK.instance.fullScreenRequests);
     }
 
     [Fact]
