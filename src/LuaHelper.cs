@@ -156,6 +156,10 @@ public class LuaHelper : MonoBehaviour, ISington
                 }
             }
         }
+        if (Input.GetKeyDown(KeyCode.Return) && enterKeyDown != null && !isCloseInput)
+        {
+            enterKeyDown();
+        }
         if (eventUpdate != null)
         {
             eventUpdate();

@@ -15,7 +15,7 @@ public class ScriptUtilityTests : World
     }
 
     [Fact]
-    public void J2_ScriptUtilities_LuaEscListenerFollowsInputAndUpdateListenerTicks()
+    public void J2_ScriptUtilities_LuaEscAndEnterListenersFollowInputAndUpdateListenerTicks()
     {
         var es = new GameObject("EventSystem").AddComponent<EventSystem>();
         new LuaSvr().BlockInit();
@@ -24,6 +24,8 @@ public class ScriptUtilityTests : World
         LuaFunction onEsc = lua.getFunction("onEsc"), onTick = lua.getFunction("onTick");
         LuaHelper.ListenEsc(() => onEsc.call());
         LuaHelper.ListenUpdate(() => onTick.call());
+        int enters = 0;
+        LuaHelper.ListenEnter(() => enters++);
 
         Press(KeyCode.Return);
         Press(KeyCode.Escape);
@@ -31,12 +33,14 @@ public class ScriptUtilityTests : World
         LuaHelper.CloseInput();
         Assert.False(es.enabled);
         Press(KeyCode.Escape);
+        Press(KeyCode.Return);
         Assert.Equal(1.0, lua["esc"]);
+        Assert.Equal(1, enters);
         LuaHelper.OpenInput();
         Assert.Same(es, EventSystem.current);
         Press(KeyCode.Escape);
         Assert.Equal(2.0, lua["esc"]);
-        Assert.Equal(4.0, lua["ticks"]);
+        Assert.Equal(5.0, lua["ticks"]);
     }
 
     [Fact]
