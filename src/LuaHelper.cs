@@ -30,7 +30,7 @@ public class LuaHelper : MonoBehaviour, ISington
 
     public static void SetLayer(Transform t, string name)
     {
-        foreach (var childTrans in t.GetComponentsInChildren<Transform>())
+        foreach (var childTrans in t.GetComponentsInChildren<Transform>(true))
         {
             childTrans.gameObject.layer = LayerMask.NameToLayer(name);
         }

@@ -89,6 +89,7 @@ public class ScriptUtilityTests : World
         var leaf = new GameObject("leaf");
         mid.transform.SetParent(root.transform, false);
         leaf.transform.SetParent(mid.transform, false);
+        leaf.SetActive(false);
         LuaHelper.SetLayer(root.transform, "UI");
         Assert.All(new[] { root, mid, leaf }, go => Assert.Equal(5, go.layer));
 
