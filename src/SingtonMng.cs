@@ -10,8 +10,8 @@ public class SingtonMng
     static Dictionary<Type, MonoBehaviour> monos = new Dictionary<Type, MonoBehaviour>();
 
     /// <summary>
-    /// Returns the live instance of T; otherwise finds the object named after T or makes it, keeps
-    /// it across scene loads and calls SingtonInit once.
+    /// Returns the live instance of T; otherwise makes it on a new object named after T, keeps it
+    /// across scene loads and calls SingtonInit once.
     /// </summary>
     public static T GetMono<T>() where T : MonoBehaviour, ISington
     {
@@ -21,14 +21,7 @@ public class SingtonMng
             return (T)mono;
         }
 
-        string name = typeof(T).Name;
-        GameObject go = GameObject.Find(name);
-        T t = go != null ? go.GetComponent<T>() : null;
-        if (t == null)
-        {
-            go = new GameObject(name);
-            t = go.AddComponent<T>();
-        }
+        T t = new GameObject(typeof(T).Name).AddComponent<T>();
         GameObject.DontDestroyOnLoad(t.gameObject);
         monos[typeof(T)] = t;
         t.SingtonInit();

@@ -82,5 +82,9 @@ public class BootTests : World
         fix.OnPointerClick(new PointerEventData(EventSystem.current));
         Assert.All(dirs, d => Assert.Empty(Directory.GetFiles(d)));
         Assert.Equal(2, builds);
+        var log = new System.Text.StringBuilder();
+        SLua.LuaState.logDelegate += s => log.AppendLine(s);
+        Frames(5);
+        Assert.Contains("launcher: Lua started", log.ToString());
     }
 }

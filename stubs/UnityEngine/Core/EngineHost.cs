@@ -286,6 +286,7 @@ namespace UnityEngine
 
         static void DoLoadScene(int index)
         {
+            ProcessDestroys();
             foreach (var go in s_GameObjects.ToArray())
                 if (!go.m_Destroyed && go.transform.m_Parent == null && !go.m_DontDestroy) DestroyNow(go);
             s_GameObjects.RemoveAll(x => x.m_Destroyed);
