@@ -186,7 +186,6 @@ public class SLuaBreakPoint : MonoBehaviour, ISington
         if (server != null)
         {
             server.Stop();
-            handle_listen.Abort();
             server = null;
         }
 

@@ -18,7 +18,7 @@ public class LuaDebuggerTests : World
 
     public override void Dispose()
     {
-        UnityEngine.Object.Destroy(SLuaBreakPoint.instance.gameObject);
+        SingtonMng.Destroy();
         Frames(1);
         base.Dispose();
     }
@@ -83,6 +83,10 @@ public class LuaDebuggerTests : World
         t.Start();
         Assert.True(t.Join(5000));
         AssertPacket(7, "step", read);
+
+        UnityEngine.Object.Destroy(SLuaBreakPoint.instance.gameObject);
+        Frames(1);
+        Assert.Equal(0, c.GetStream().Read(new byte[1]));
     }
 
     [Fact]
