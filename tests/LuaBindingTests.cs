@@ -53,6 +53,7 @@ public class LuaBindingTests : World
     [InlineData("role:Pause()", "Object reference")]
     [InlineData("bm:AddUpdateAction(5)", "arg 2: Action`1 expected, got number")]
     [InlineData("EffectManager.Instance:PlayEffects({ 1 }, role, role)", "arg 2[1]: EffectInfo expected")]
+    [InlineData("EffectManager.Instance = 5", "cannot set Instance on EffectManager")]
     public void J6_LuaBindings_WrongArgumentsAndExceptionsArePcallErrors(string call, string message)
     {
         lua.doString("ok, msg = pcall(function() " + call + " end)");

@@ -133,7 +133,9 @@ function B.define(id, name, list, ctor)
     end,
     __newindex = function(t, k, v)
       local s = find(c, 'ss', k)
-      if s then s(t, v) else rawset(t, k, v) end
+      if s then s(t, v)
+      elseif find(c, 'sg', k) then error('cannot set ' .. tostring(k) .. ' on ' .. name, 2)
+      else rawset(t, k, v) end
     end,
     __call = ctor and wrap(ctor) or nil,
     __tostring = function() return name end,
