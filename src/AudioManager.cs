@@ -148,7 +148,7 @@ public class AudioManager : MonoBehaviour
 
     public void PlayMusic(string name)
     {
-        if (currMusicAudioSource.clip != null && currMusicAudioSource.clip.name == name)
+        if (currMusicAudioSource.clip != null && currMusicAudioSource.clip == GetAudioClip(name))
         {
             return;
         }
@@ -292,6 +292,7 @@ public class AudioManager : MonoBehaviour
                 mGlobalVolume = value;
                 PlayerPrefs.SetFloat("mGlobalVolume", value);
                 StopAllCoroutines();
+                fadeMusicAudioSource.Stop();
                 currMusicAudioSource.volume = mGlobalVolume * avController.musicVolume * rateVolume;
             }
         }

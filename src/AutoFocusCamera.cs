@@ -89,7 +89,8 @@ public class AutoFocusCamera : MonoBehaviour {
             max.x = Mathf.Max(max.x, p.x);
         }
         pos = transform.position;
-        pos.x = (max.x + min.x) / 2 + offset.x;
+        if (!lockX)
+            pos.x = (max.x + min.x) / 2 + offset.x;
         if (!lockZ)
             pos.z = (min.x - max.x);
 

@@ -34,9 +34,9 @@ public class Bezier
     {
 	    if (powType == 2)
 		    return (p1 - p0).normalized;
-	    var cur_point = GetPointAtTime(t);
-	    // Direction comes from a small step forward. At t = 1 the step is clamped to 1, so both
-	    // points are equal and the normalized result is zero.
+	    var cur_point = GetPointAtTime(Mathf.Min(t, 0.9999f));
+	    // Direction comes from a small step forward; at the end of the path the step is taken
+	    // backward.
 	    float incree_t = Mathf.Min(t+0.0001f, 1);
 	    return (Vector3.Normalize(GetPointAtTime(incree_t) - cur_point));
     }

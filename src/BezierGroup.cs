@@ -16,11 +16,9 @@ public class BezierGroup
 	    beziers.Add(bezier);
     }
 
-    /// <summary>
-    /// Adds to length without resetting it first, so calling this twice doubles the total.
-    /// </summary>
     public void CalLenth()
     {
+	    length = 0;
 	    for (int i = 0; i<beziers.Count; i++)
 	    {
 		    beziers[i].CalLenth();
@@ -52,7 +50,7 @@ public class BezierGroup
     public Vector3 GetDir(float t)
     {
         //  取微小偏移值，这样效率较低
-        var cur_point = GetPointAtTime(t);
+        var cur_point = GetPointAtTime(Mathf.Min(t, 0.9999f));
 
         float incree_t = Mathf.Min(t + 0.0001f, 1);
         var dir = Vector3.Normalize(GetPointAtTime(incree_t) - cur_point);

@@ -218,10 +218,9 @@ public class EffectInfo : MonoBehaviour
             bezierDescr.resume();
         }
 
-        // Unlike RealPlay this turns every child on, including ones that began inactive.
         for (int i = 0; i < transform.childCount; i++)
         {
-            transform.GetChild(i).gameObject.SetActive(true);
+            transform.GetChild(i).gameObject.SetActive(showing && activeState[i]);
         }
     }
 

@@ -141,6 +141,8 @@ public class FocusTarget : MonoBehaviour
             transform.localRotation = toA;
             focusTrans.transform.localPosition = toTransPos;
             playing = false;
+            if (finishCallBack != null)
+                finishCallBack(this);
         }
         else
         {

@@ -11,8 +11,7 @@ public class ScreenCaptureProvider : MonoBehaviour
 
     public static void GetScreenTexture(RenderTexture rt, Action cb)
     {
-        // Textures stay registered and receive every later frame. Callbacks run after one frame,
-        // then are dropped.
+        // Textures and callbacks are served the next rendered frame, then dropped.
         rts.Add(rt);
         if (cb != null)
             allCB += cb;
@@ -36,5 +35,6 @@ public class ScreenCaptureProvider : MonoBehaviour
         if (allCB != null)
             allCB();
         allCB = null;
+        rts.Clear();
     }
 }

@@ -37,8 +37,8 @@ public class ShaderAnimation : TTweenAnimation
                 var tovzInverse = 1.0f / toV.z;
                 var fromvzInverse = 1.0f / fromV.z;
                 var aveZ = fromvzInverse - (fromvzInverse - tovzInverse) * value;
-                var to1 = new Vector3(toV.x, toV.y, 1.0f / (aveZ * value));
-                mat.SetVector(shaderName, Vector3.Lerp(fromV, to1, value));
+                var to1 = Vector3.Lerp(fromV, toV, value);
+                mat.SetVector(shaderName, new Vector3(to1.x, to1.y, 1.0f / aveZ));
                 break;
             case ShaderAnimationType.Color:
                 mat.SetColor(shaderName, Color.Lerp(fromC, toC, value));

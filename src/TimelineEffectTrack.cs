@@ -21,9 +21,8 @@ public class TimelineEffectTrack : TrackAsset {
         }
         if (null != skill.atk && role != skill.atk) {
             director.SetGenericBinding(this, skill.atk);
+            role = skill.atk;
         }
-        // This uses the binding read before the rebind. If nothing was bound, clips get no roles
-        // in this build.
         if (null != role) {
             var       anim      = role.GetComponentInChildren<Animation>();
             var       clips     = this.GetClips();

@@ -19,10 +19,10 @@ public class TimelineHitTrack : TrackAsset
         {
             return playable;
         }
-        // role was read before this rebinding, so the checks below still use the previous binding.
         if (null != exp.def && role != exp.def)
         {
             pd.SetGenericBinding(this, exp.def);
+            role = exp.def;
         }
         if (null != role)
         {

@@ -21,6 +21,7 @@ public class TimelineRoleAnimTrack : TrackAsset {
         }
         if (null != skill.def && role != skill.atk) {
             director.SetGenericBinding(this, skill.atk);
+            role = skill.atk;
         }
         if (null != role) {
             var anim = role.GetComponentInChildren<Animator>();
@@ -55,9 +56,6 @@ public class TimelineRoleAnimTrack : TrackAsset {
                     }
                 }
             }
-        } else {
-            // This sets only the local variable. The director binding is unchanged.
-            role = skill.atk;
         }
         return playable;
     }

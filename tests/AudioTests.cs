@@ -37,7 +37,7 @@ public class AudioTests : World
     public void J12_Audio_PlaysEffectsByNameAndCrossFadesMusic()
     {
         AudioManager.preName = "cn_";
-        var am = Manager(Clip("hit"), Clip("cn_hit"), Clip("bgm_a", 60), Clip("bgm_b", 60));
+        var am = Manager(Clip("hit"), Clip("cn_hit"), Clip("bgm_a", 60), Clip("cn_bgm_b", 60));
         am.PlayEffect("hit", 0.5f);
         Assert.Equal(new[] { "cn_hit" }, Played(sources[0]));
         Assert.Equal(0.5f, sources[0].volume);
@@ -47,10 +47,16 @@ public class AudioTests : World
         am.PlayMusic("bgm_b");
         Frames(30);
         Assert.Equal(0.4f, Music("bgm_a").volume, 2);
-        Assert.Equal(0.4f, Music("bgm_b").volume, 2);
+        Assert.Equal(0.4f, Music("cn_bgm_b").volume, 2);
         Frames(31);
-        Assert.Equal(0.8f, Music("bgm_b").volume, 4);
+        Assert.Equal(0.8f, Music("cn_bgm_b").volume, 4);
         Assert.False(Music("bgm_a").isPlaying);
+        am.PlayMusic("bgm_b");
+        Assert.Single(Music("cn_bgm_b").playedClips);
+        am.PlayMusic("bgm_a");
+        Frames(30);
+        am.soundVolume = 0.5f;
+        Assert.False(Music("cn_bgm_b").isPlaying);
     }
 
     [Fact]

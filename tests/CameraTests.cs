@@ -51,6 +51,10 @@ public class CameraTests : World
         auto.StopTween();
         Frames(62);
         Near(new Vector3(3, 3, -10), main.transform.position);
+        auto.lockX = true;
+        b.localPosition = new Vector3(20, 0, 0);
+        Frames(1);
+        Assert.Equal(3f, main.transform.position.x, 4);
 
         var render = Cam("role cam", Blue).gameObject.AddComponent<CameraRender>();
         var image = new GameObject("img").AddComponent<RawImage>();
@@ -75,6 +79,8 @@ public class CameraTests : World
         focus.rotation = new Vector3(20, 0, 0);
         focus.TransOffset = Vector3.up;
         go.SetActive(true);
+        FocusTarget done = null;
+        focus.finishCallBack = f => done = f;
         focus.StartFocus(At("target", 2).gameObject);
         Frames(15);
         Assert.InRange(go.transform.localPosition.y, 1.5f, 4.5f);
@@ -82,6 +88,7 @@ public class CameraTests : World
         Near(focus.offset, go.transform.localPosition);
         Assert.InRange(Quaternion.Angle(Quaternion.Euler(20, 0, 0), go.transform.localRotation), 0f, 0.01f);
         Near(new Vector3(2, 1, 0), focus.focusTrans.transform.localPosition);
+        Assert.Same(focus, done);
         focus.StopFocus();
         Frames(31);
         Near(new Vector3(0, 5, -10), go.transform.localPosition);
@@ -113,7 +120,7 @@ public class CameraTests : World
         Assert.Equal(Blue, copy.GetPixel(1, 1));
         main.backgroundColor = Red;
         Frames(1);
-        Assert.Equal(Red, copy.GetPixel(1, 1));
+        Assert.Equal(Blue, copy.GetPixel(1, 1));
         Assert.Equal(1, captured);
         var mat = (Material)typeof(GaussianBlur).GetField("_mat", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(blur);
         Assert.Equal(new Vector4(blur.BlurRadius, 0, 0, 0), mat.GetVector("_offsets"));

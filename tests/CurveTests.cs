@@ -32,6 +32,10 @@ public class CurveTests : World
         Near(new Vector3(9, 2.5f, 0), group.GetPointAtTime((4f + curve.length / 2) / group.length));
         Near(new Vector3(1, 0, 0), group.GetDir(0.1f));
         Near(new Vector3(1, -1, 0).normalized, group.GetDir(0.9999f));
+        Near(new Vector3(1, -1, 0).normalized, group.GetDir(1f));
+        Near(new Vector3(1, -1, 0).normalized, curve.GetDir(1f));
+        group.CalLenth();
+        Assert.Equal(15.478f, group.length, 2);
     }
 
     [Fact]

@@ -70,6 +70,8 @@ public class EffectTests : World
         Assert.Equal(-1f, copy.localScale.x);
         Assert.Equal(9, spark.layer);
         Frames(3);
+        copy.GetComponent<EffectInfo>().Pause();
+        copy.GetComponent<EffectInfo>().Resume();
         Assert.False(spark.activeSelf);
         Frames(4);
         Assert.True(spark.activeSelf);

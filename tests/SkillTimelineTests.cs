@@ -48,17 +48,14 @@ public class SkillTimelineTests : World
         director.playableAsset = tl;
         var anim = tl.CreateTrack<TimelineRoleAnimTrack>("anim");
         Clip<TimelineRoleAnimAsset>(anim, 0).skillName = "atk01";
-        director.SetGenericBinding(anim, atk);
         effectTrack = tl.CreateTrack<TimelineEffectTrack>("effect");
         var effect = Clip<TimelineEffectAsset>(effectTrack, 0.1);
         effect.effect = new[] { Fx("fx_slash") };
         effect.isMirrors = new bool[1];
-        director.SetGenericBinding(effectTrack, def);
         var hitTrack = tl.CreateTrack<TimelineHitTrack>("hit");
         var hit = Clip<TimelineHitAsset>(hitTrack, 0.2);
         hit.skillName = "hit";
         hit.effect = new[] { Fx("fx_hit") };
-        director.SetGenericBinding(hitTrack, def);
         var move = Clip<TimelineMoveAsset>(tl.CreateTrack<TimelineMoveTrack>("move"), 0, 0.5);
         move.mode = 1;
         move.endPos = Vector3.right;
@@ -106,6 +103,7 @@ public class SkillTimelineTests : World
         Frames(6);
         Assert.Equal(1f, Time.timeScale);
 
+        Assert.True(Directory.Exists(Path.Combine(Application.dataPath, "Lua/data/manual/skill")));
         var cwd = Environment.CurrentDirectory;
         var dir = Directory.CreateDirectory(Path.Combine(persistent, "Assets/Lua/data/manual/skill"));
         try

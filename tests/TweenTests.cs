@@ -138,6 +138,12 @@ public class TweenTests : World
         var shader = Tween<ShaderAnimation>();
         shader.mat = new Material(Shader.Find("Custom/Dissolve"));
         shader.shaderName = "_Cut";
+        var vec = Tween<ShaderAnimation>();
+        vec.mat = shader.mat;
+        vec.shaderName = "_V";
+        vec.animationType = ShaderAnimationType.Vector;
+        vec.toV = new Vector3(2, 2, 2);
+        vec.fromV = new Vector3(0, 0, 1);
         var matColor = Tween<MatColorAnimation>();
         matColor.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard"));
         matColor.from = Color.black;
@@ -152,7 +158,7 @@ public class TweenTests : World
         value.component = value.transform;
         value.from = 10;
         value.to = 20;
-        var all = new TTweenAnimation[] { alpha, scale, color, line, rtLine, bezier, fantasy, rotate, shader, matColor, uv, value };
+        var all = new TTweenAnimation[] { alpha, scale, color, line, rtLine, bezier, fantasy, rotate, shader, vec, matColor, uv, value };
         Array.ForEach(all, a => a.Play());
 
         Frames(1, Step);
@@ -168,6 +174,7 @@ public class TweenTests : World
         Assert.Equal(new Vector3(5, 10, 0), fantasy.transform.localPosition);
         Near(45, rotate.transform.localEulerAngles.z, 2);
         Near(0.5f, shader.mat.GetFloat("_Cut"));
+        Near(4f / 3, shader.mat.GetVector("_V").z);
         Near(0.5f, matColor.render.material.color.b);
         Assert.Equal(new Vector2(1, 0.5f), uv.render.material.GetTextureOffset("_MainTex"));
         Assert.Equal(value.transform, SLua.LuaState.main["hp.target"]);
