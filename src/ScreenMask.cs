@@ -109,6 +109,7 @@ public class ScreenMask : Image, IPointerClickHandler, IPointerDownHandler {
         Vector2 pos = RectTransformUtility.WorldToScreenPoint(canvas.worldCamera, worldPos);
         mat.SetFloat("posX", pos.x);
         mat.SetFloat("posY", pos.y);
+        mat.SetFloat("width", perfectWidth);
     }
 
     public void OnPointerClick(PointerEventData eventData)

@@ -66,8 +66,8 @@ public class TImage : TXImage
 
         Loader.LoadAsset(curUsing, (UnityEngine.Object obj) =>
         {
-            // A newer name was set while this load was in flight, so this result is dropped.
-            if (curUsing != null && loaded != curUsing)
+            // The name changed while this load was in flight, so this result is dropped.
+            if (loaded != curUsing)
             {
                 return;
             }

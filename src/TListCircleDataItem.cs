@@ -36,9 +36,9 @@ public class TListCircleDataItem : TListDataItem
 
 		float R = Mathf.Max(rect.height / 2, rect.width * ratio);
 
-		// If distance exceeds R, the value under the root is negative and Sqrt returns NaN. For
-		// example, R 300 and distance 180 give targetX 240 and x 60.
-		float targetX = Mathf.Sqrt(R * R - distance * distance);
+		// The value under the root is clamped at 0, so a row farther than R sits at the arc's end
+		// (x = R). For example, R 300 and distance 180 give targetX 240 and x 60.
+		float targetX = Mathf.Sqrt(Mathf.Max(0, R * R - distance * distance));
 
 		pos.x = -targetX + R;
 

@@ -30,14 +30,14 @@ public class TabGroup : MonoBehaviour
     private int _index = 0;
 
 	/// <summary>
-	/// Tab indices are 1-based. The bound uses transform.childCount, counting inactive children
-	/// too, while childRefs holds only active ones.
+	/// Tab indices are 1-based, bounded by the shown tabs in childRefs.
 	/// </summary>
 	public int curIdx
 	{
 		set
 		{
-			if (value<1 || value>transform.childCount)
+			Init();
+			if (value<1 || value>childRefs.Count)
 			{
 				return;
 			}

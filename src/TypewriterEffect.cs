@@ -13,6 +13,7 @@ public class TypewriterEffect : MonoBehaviour
     string tempRichSymbol = "";
     bool mReset = true;
     int charsPerSecondFast = 100;
+    bool mFast = false;
 
 	private TText mLabel;
 	private int mCurrentOffset = 0;
@@ -42,8 +43,7 @@ public class TypewriterEffect : MonoBehaviour
 
     public void ResetToBeginning()
     {
-        // Finish runs before the flags are reset, so an unfinished run still fires onFinish. The
-        // faster rate it sets is not undone here.
+        // Finish's faster rate is dropped by the reset, so it lasts only for the run it was asked in.
         this.Finish();
 		mReset = true;		
 		mActive = true;
@@ -69,12 +69,11 @@ public class TypewriterEffect : MonoBehaviour
 
     public void Finish()
     {
-        // Only acts mid-run. It speeds up the reveal rather than jumping to the end, so onFinish
-        // fires here and again when Update reaches the end.
+        // Only acts mid-run. It speeds up the reveal for this run rather than jumping to the end;
+        // onFinish fires when Update reaches the end.
         if (mActive && !mReset)
         {
-            charsPerSecond = charsPerSecondFast;
-            if (onFinish != null) onFinish();
+            mFast = true;
         }
     }
     private bool ParseSymbol(string text, ref int index)
@@ -90,7 +89,7 @@ public class TypewriterEffect : MonoBehaviour
         {
             tempRichSymbol = "";
         }
-        for (int i = index; i < len; i++)
+        for (int i = index + 1; i < len; i++)
         {
             index++;
             if (isStart)
@@ -109,9 +108,11 @@ public class TypewriterEffect : MonoBehaviour
                 // Leaves index just past '>', never beyond the text length.
                 index++;
                 index = Mathf.Min(index, len);
-                return false;
+                return true;
             }
         }
+        // No '>' follows, so the '<' is plain text.
+        index = start - 1;
         return false;
     }
 
@@ -139,6 +140,7 @@ public class TypewriterEffect : MonoBehaviour
             tempRichSymbol = "";
             mNextChar = 0f;
             mReset = false;
+            mFast = false;
         }
 
         if (string.IsNullOrEmpty(mFullText)) return;
@@ -152,7 +154,7 @@ public class TypewriterEffect : MonoBehaviour
             // A tag skipped at the very end can push the offset past the length.
             if (mCurrentOffset > mFullText.Length) break;
             // Keep the timing going
-            float time = 1f / charsPerSecond;
+            float time = 1f / (mFast ? charsPerSecondFast : charsPerSecond);
 
             // Zero means the run has just begun, so timing starts from now.
             if (mNextChar == 0f) mNextChar = Time.unscaledTime + time;

@@ -82,8 +82,6 @@ public class UPanelGray : MonoBehaviour {
     /// </summary>
     public void UpdateGraphics()
     {
-        // Remembered colors become white, so a later SetOutline(false) paints these graphics
-        // white.
         Graphic[] imgs = gameObject.GetComponentsInChildren<Graphic>();
 
         images = new List<Graphic>(imgs);
@@ -105,7 +103,7 @@ public class UPanelGray : MonoBehaviour {
             }
             else
             {
-                colors.Add(Color.white);
+                colors.Add(images[i].color);
                 i++;
             }
         }

@@ -53,7 +53,9 @@ public class ImageMaskTests : World
         img.spriteName = "missing";
         Frames(2);
         Assert.False(img.enabled);
+        img.spriteName = "wide";
         img.spriteName = null;
+        Frames(2);
         Assert.False(img.enabled);
     }
 
@@ -133,6 +135,7 @@ public class ImageMaskTests : World
         Assert.Same(TEffectUtils.DefaultGraphicMaterial, swap.material);
         Assert.False(btn.interactable);
 
+        gray.UpdateGraphics();
         gray.SetOutline(true);
         Assert.Equal(gray.OutlineColor, icon.color);
         Assert.True(icon.material.IsKeywordEnabled("_OUTLINE"));
@@ -192,5 +195,7 @@ public class ImageMaskTests : World
         mask.maskBtn.OnPointerClick(new PointerEventData(EventSystem.current));
         Assert.Equal(1, done);
         Assert.False(go.activeSelf);
+        mask.Show(Vector3.zero, 60, false, null);
+        Assert.Equal(60 * Mathf.Min(1080 / 750f, 1920 / 1344f), mask.material.GetFloat("width"), 3);
     }
 }

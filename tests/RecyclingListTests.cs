@@ -184,5 +184,7 @@ public class RecyclingListTests : World
         Assert.Equal(X(0), X(2), 3);
         Assert.Equal(200f * 200f, (200 - X(0)) * (200 - X(0)) + 100 * 100, 0);
         Assert.Equal(200f, X(3), 3);
+        list = (TCircleList)Filled(MakeList<TCircleList>(0, 100, 50), 4);
+        Assert.Equal(150f, X(3), 3);
     }
 }

@@ -102,6 +102,10 @@ public class TabAndStyleTests : World
         Assert.Equal(1, group.curIdx);
         Assert.Equal(new[] { 1 }, fired);
         Assert.True(pages[0].activeSelf && !pages[1].activeSelf);
+        tabs[2].gameObject.SetActive(false);
+        group.ReInit();
+        group.curIdx = 3;
+        Assert.Equal(1, group.curIdx);
     }
 
     [Fact]

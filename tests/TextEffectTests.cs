@@ -33,6 +33,12 @@ public class TextEffectTests : World
         Assert.Equal(new[] { "a", "ab", "ab<color=#f00>c</color>", "ab<color=#f00>cd</color>", "ab<color=#f00>cd</color>e" }, seen);
         Assert.Equal(1, finished);
         Assert.False(effect.isActive);
+        foreach (var text in new[] { "<b>Hi</b><i>yo</i>", "I <3 you" })
+        {
+            Typewriter(text, 100, out label);
+            Frames(2, Step);
+            Assert.Equal(text, label.text);
+        }
     }
 
     [Fact]
@@ -48,12 +54,15 @@ public class TextEffectTests : World
         Assert.Equal(0, finished);
 
         effect.Finish();
-        Assert.Equal(1, finished);
+        Assert.Equal(0, finished);
         Frames(6, Step);
         Assert.Equal("<b>cdefghijklmnopqrst", label.text);
-        Assert.Equal(2, finished);
+        Assert.Equal(1, finished);
         effect.Finish();
-        Assert.Equal(2, finished);
+        Assert.Equal(1, finished);
+        effect.ResetToBeginning();
+        Frames(1, Step);
+        Assert.Equal("<", label.text);
     }
 
     [Fact]
