@@ -33,12 +33,12 @@ public class TextEffectTests : World
         Assert.Equal(new[] { "a", "ab", "ab<color=#f00>c</color>", "ab<color=#f00>cd</color>", "ab<color=#f00>cd</color>e" }, seen);
         Assert.Equal(1, finished);
         Assert.False(effect.isActive);
-        foreach (var text in new[] { "<b>Hi</b><i>yo</i>", "I <3 you" })
-        {
-            Typewriter(text, 100, out label);
-            Frames(2, Step);
-            Assert.Equal(text, label.text);
-        }
+        Typewriter("<b>Hi</b><i>yo</i>", 100, out label);
+        Frames(2, Step);
+        Assert.Equal("<b>Hi</b><i>yo</i>", label.text);
+        Typewriter("I <3 you", 8, out label);
+        Frames(3, Step);
+        Assert.Equal("I <", label.text);
     }
 
     [Fact]
