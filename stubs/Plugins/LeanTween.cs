@@ -13,12 +13,6 @@ public static class LeanTween
         EngineHost.onReset += () => tweens.Clear();
     }
 
-    // Moves that have not ended yet (host-readable).
-    public static int tweensRunning
-    {
-        get { return tweens.Count; }
-    }
-
     public static LTDescr move(GameObject gameObject, LTBezierPath path, float time)
     {
         if (driver == null)

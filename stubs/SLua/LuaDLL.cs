@@ -61,11 +61,8 @@ namespace LuaInterface
         [DllImport(DLL)] public static extern int lua_pcall(IntPtr l, int nargs, int nresults, int errfunc);
         [DllImport(DLL)] public static extern int luaL_loadbuffer(IntPtr l, byte[] buff, IntPtr size, string name);
         [DllImport(DLL)] public static extern int luaL_ref(IntPtr l, int t);
-        [DllImport(DLL)] public static extern void luaL_unref(IntPtr l, int t, int r);
 
         public static void lua_pop(IntPtr l, int n) { lua_settop(l, -n - 1); }
-        public static void lua_newtable(IntPtr l) { lua_createtable(l, 0, 0); }
-        public static bool lua_isnil(IntPtr l, int idx) { return lua_type(l, idx) <= LUA_TNIL; }
 
         public static void lua_pushstring(IntPtr l, string s)
         {

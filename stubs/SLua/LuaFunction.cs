@@ -8,7 +8,7 @@ using static LuaInterface.LuaDLL;
 
 namespace SLua
 {
-    public class LuaVar : IDisposable
+    public class LuaVar
     {
         internal LuaState state;
         internal int reference;
@@ -18,13 +18,6 @@ namespace SLua
             state = LuaState.get(l);
             lua_pushvalue(l, p);
             reference = luaL_ref(l, LUA_REGISTRYINDEX);
-        }
-
-        public void Dispose()
-        {
-            if (reference != 0 && state.L != IntPtr.Zero)
-                luaL_unref(state.L, LUA_REGISTRYINDEX, reference);
-            reference = 0;
         }
     }
 
@@ -50,54 +43,10 @@ namespace SLua
         }
     }
 
-    // Raw access to a Lua table (no metamethods).
+    // A Lua table held by reference.
     public class LuaTable : LuaVar
     {
         internal LuaTable(IntPtr l, int p) : base(l, p) { }
-
-        public object this[string key]
-        {
-            get { return Get(key); }
-            set { Set(key, value); }
-        }
-
-        public object this[int key]
-        {
-            get { return Get(key); }
-            set { Set(key, value); }
-        }
-
-        object Get(object key)
-        {
-            IntPtr l = state.L;
-            lua_rawgeti(l, LUA_REGISTRYINDEX, reference);
-            LuaObject.pushVar(l, key);
-            lua_rawget(l, -2);
-            object o = LuaObject.checkVar(l, -1, typeof(object));
-            lua_pop(l, 2);
-            return o;
-        }
-
-        void Set(object key, object v)
-        {
-            IntPtr l = state.L;
-            lua_rawgeti(l, LUA_REGISTRYINDEX, reference);
-            LuaObject.pushVar(l, key);
-            LuaObject.pushVar(l, v);
-            lua_rawset(l, -3);
-            lua_pop(l, 1);
-        }
-
-        public int length
-        {
-            get
-            {
-                lua_rawgeti(state.L, LUA_REGISTRYINDEX, reference);
-                int n = (int)lua_objlen(state.L, -1);
-                lua_pop(state.L, 1);
-                return n;
-            }
-        }
     }
 
     public static class LuaDelegation

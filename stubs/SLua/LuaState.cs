@@ -50,7 +50,7 @@ namespace SLua
         }
     }
 
-    public class LuaState : IDisposable
+    public class LuaState
     {
         public static LuaState main;
         public static Func<string, byte[]> loaderDelegate;
@@ -205,8 +205,6 @@ return B
             return main;
         }
 
-        public IntPtr handle { get { return L; } }
-
         public object this[string path]
         {
             get { return getObject(path); }
@@ -295,8 +293,6 @@ return B
             if (main == this)
                 main = null;
         }
-
-        public void Dispose() { Close(); }
 
         internal void PushBoot(string k)
         {

@@ -19,7 +19,6 @@ namespace UnityEngine
         public float time { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length => clip != null ? clip.length : 0f;
-        public float normalizedTime { get => length > 0f ? time / length : 0f; set => time = value * length; }
     }
 
     public partial class Animation : Behaviour, IEnumerable
@@ -30,10 +29,6 @@ namespace UnityEngine
         [SerializeField] bool m_PlayAutomatically = true;
         [SerializeField] WrapMode m_WrapMode;
         List<AnimationState> m_States;
-
-        public AnimationClip clip { get => m_Clip; set { m_Clip = value; if (value != null && this[value.name] == null) AddClip(value, value.name); } }
-        public bool playAutomatically { get => m_PlayAutomatically; set => m_PlayAutomatically = value; }
-        public WrapMode wrapMode { get => m_WrapMode; set => m_WrapMode = value; }
 
         List<AnimationState> States
         {
@@ -50,7 +45,6 @@ namespace UnityEngine
 
         public AnimationState this[string name] { get { foreach (var s in States) if (s.name == name) return s; return null; } }
         public IEnumerator GetEnumerator() => States.ToArray().GetEnumerator();
-        public int GetClipCount() => States.Count;
         public void AddClip(AnimationClip clip, string newName)
         {
             if (clip == null) return;
@@ -67,7 +61,6 @@ namespace UnityEngine
         }
 
         public bool isPlaying { get { foreach (var s in States) if (s.enabled) return true; return false; } }
-        public bool IsPlaying(string name) { var s = this[name]; return s != null && s.enabled; }
         public bool Play() => m_Clip != null && Play(m_Clip.name);
         public bool Play(string animation)
         {
@@ -77,8 +70,6 @@ namespace UnityEngine
             st.enabled = true; st.time = 0f;
             return true;
         }
-        public void Stop() { foreach (var s in States) { s.enabled = false; s.time = 0f; } }
-        public void Stop(string name) { var s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
 
         void OnEnable() { if (m_PlayAutomatically && m_Clip != null && !isPlaying) Play(); }
 
@@ -108,40 +99,14 @@ namespace UnityEngine
             readonly ParticleSystem m_PS;
             internal MainModule(ParticleSystem ps) { m_PS = ps; }
             public float duration { get => m_PS.m_Duration; set => m_PS.m_Duration = value; }
-            public bool loop { get => m_PS.m_Loop; set => m_PS.m_Loop = value; }
-            public float simulationSpeed { get => m_PS.m_SimulationSpeed; set => m_PS.m_SimulationSpeed = value; }
         }
         public MainModule main => new MainModule(this);
 
-        public float time
-        {
-            get { float t = m_Time + (m_Playing && !m_Paused ? (Time.time - m_Since) * m_SimulationSpeed : 0f); return m_Loop && m_Duration > 0f ? t % m_Duration : Mathf.Min(t, m_Duration); }
-            set { m_Time = value; m_Since = Time.time; }
-        }
         float Elapsed => m_Time + (m_Playing && !m_Paused ? (Time.time - m_Since) * m_SimulationSpeed : 0f);
         public bool isPlaying => m_Playing && !m_Paused && (m_Loop || Elapsed < m_Duration);
-        public bool isPaused => m_Playing && m_Paused;
 
         IEnumerable<ParticleSystem> Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
 
-        public void Play(bool withChildren = true)
-        {
-            foreach (var p in Systems(withChildren))
-            {
-                if (p.m_Playing && p.m_Paused) { p.m_Paused = false; p.m_Since = Time.time; continue; }
-                if (!p.isPlaying) p.m_Time = 0f;
-                if (!p.m_Playing) p.m_Since = Time.time;
-                p.m_Playing = true; p.m_Paused = false;
-            }
-        }
-        public void Pause(bool withChildren = true)
-        {
-            foreach (var p in Systems(withChildren)) { if (!p.m_Playing || p.m_Paused) continue; p.m_Time = p.Elapsed; p.m_Paused = true; }
-        }
-        public void Stop(bool withChildren = true)
-        {
-            foreach (var p in Systems(withChildren)) { p.m_Playing = p.m_Paused = false; p.m_Time = 0f; }
-        }
         // advances the systems by t seconds and leaves them paused, as Unity does
         public void Simulate(float t, bool withChildren = true, bool restart = true, bool fixedTimeStep = true)
         {

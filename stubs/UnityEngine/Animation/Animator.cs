@@ -140,18 +140,12 @@ namespace UnityEngine
             return null;
         }
         void SetValue(int id, AnimatorControllerParameterType type, float v) { if (Param(id, type) != null) m_Values[id] = v; }
-        float GetValue(int id) => m_Values.TryGetValue(id, out var v) ? v : 0f;
 
         public void SetTrigger(string name) => SetTrigger(StringToHash(name));
         public void SetTrigger(int id) { if (Param(id, AnimatorControllerParameterType.Trigger) != null && !m_Triggers.Contains(id)) m_Triggers.Add(id); }
         public void ResetTrigger(string name) => ResetTrigger(StringToHash(name));
         public void ResetTrigger(int id) { m_Triggers.Remove(id); }
         public void SetBool(string name, bool value) => SetValue(StringToHash(name), AnimatorControllerParameterType.Bool, value ? 1f : 0f);
-        public bool GetBool(string name) => GetValue(StringToHash(name)) != 0f;
-        public void SetFloat(string name, float value) => SetValue(StringToHash(name), AnimatorControllerParameterType.Float, value);
-        public float GetFloat(string name) => GetValue(StringToHash(name));
-        public void SetInteger(string name, int value) => SetValue(StringToHash(name), AnimatorControllerParameterType.Int, value);
-        public int GetInteger(string name) => (int)GetValue(StringToHash(name));
         public bool IsTriggerSet(string name) => m_Triggers.Contains(StringToHash(name));   // host-readable
 
         RuntimeAnimatorController.State Find(int hash)
@@ -200,7 +194,6 @@ namespace UnityEngine
         }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => Info(m_Current, m_Time);
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => Info(Pending(out _), 0f);
-        public bool IsInTransition(int layerIndex) => Pending(out _) != null;
         public AnimationClip currentClip => m_Current != null && m_Controller != null ? m_Controller.Resolve(m_Current.clip) : null;   // host-readable
 
         void OnEnable() { if (m_Current == null) Rebind(); }

@@ -21,15 +21,14 @@ namespace UnityEngine
     {
         readonly List<KeyValuePair<AudioClip, float>> m_OneShots = new List<KeyValuePair<AudioClip, float>>(); // clip, start
         readonly List<AudioClip> m_Played = new List<AudioClip>();
-        bool m_Playing, m_Paused;
-        float m_Start, m_PausedAt;
+        bool m_Playing;
+        float m_Start;
         [SerializeField] float m_Volume = 1f, m_Pitch = 1f;
 
         public AudioClip clip { get; set; }
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
         public float pitch { get => m_Pitch; set => m_Pitch = value; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public IReadOnlyList<AudioClip> playedClips => m_Played;   // host-readable history
 
@@ -39,7 +38,6 @@ namespace UnityEngine
         {
             get
             {
-                if (m_Paused) return false;
                 if (m_Playing && clip != null && (loop || Time.time - m_Start < Length(clip))) return true;
                 foreach (var o in m_OneShots) if (Time.time - o.Value < Length(o.Key)) return true;
                 return false;
@@ -48,20 +46,11 @@ namespace UnityEngine
 
         public void Play()
         {
-            m_Paused = false;
             m_Playing = clip != null;
             m_Start = Time.time;
             if (clip != null) m_Played.Add(clip);
         }
-        public void Stop() { m_Playing = false; m_Paused = false; m_OneShots.Clear(); }
-        public void Pause() { if (m_Paused) return; m_Paused = true; m_PausedAt = Time.time; }
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            float d = Time.time - m_PausedAt;
-            m_Paused = false; m_Start += d;
-            for (int i = 0; i < m_OneShots.Count; i++) m_OneShots[i] = new KeyValuePair<AudioClip, float>(m_OneShots[i].Key, m_OneShots[i].Value + d);
-        }
+        public void Stop() { m_Playing = false; m_OneShots.Clear(); }
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {

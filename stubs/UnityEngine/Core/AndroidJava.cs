@@ -84,6 +84,5 @@ namespace UnityEngine.Assertions
     public static partial class Assert
     {
         public static void IsTrue(bool condition, string message = null) { if (!condition) throw new UnityException("Assertion failed. " + message); }
-        public static void IsNotNull(object value, string message = null) { IsTrue(value is Object o ? o : value != null, message); }
     }
 }

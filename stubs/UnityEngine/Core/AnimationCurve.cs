@@ -29,8 +29,6 @@ namespace UnityEngine
             get => m_Keys.ToArray();
             set { m_Keys = new List<Keyframe>(value ?? new Keyframe[0]); m_Keys.Sort((a, b) => a.time.CompareTo(b.time)); }
         }
-        public int length => m_Keys.Count;
-        public Keyframe this[int index] => m_Keys[index];
 
         public float Evaluate(float time)
         {

@@ -4,8 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
     public partial class Application
     {
         static string s_DataPath, s_PersistentDataPath;
@@ -28,7 +26,6 @@ namespace UnityEngine
         }
         public static string version { get; set; } = "1.0.1";
         public static bool isPlaying => true;
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
     }
 
     public partial class Screen

@@ -12,7 +12,6 @@ namespace UnityEngine
         enum Wait { Frame, Seconds, EndOfFrame, Routine }
         internal readonly MonoBehaviour m_Owner;
         internal readonly IEnumerator m_Routine;
-        internal string m_MethodName;
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         readonly List<Coroutine> m_Waiters = new List<Coroutine>();
         Wait m_Wait;

@@ -13,12 +13,9 @@ namespace UnityEngine
         }
 
         public static void Log(object message) => Write(null, message);
-        public static void Log(object message, Object context) => Write(null, message);
         public static void LogFormat(string format, params object[] args) => Write(null, string.Format(format, args));
         public static void LogWarning(object message) => Write("Warning: ", message);
-        public static void LogWarning(object message, Object context) => Write("Warning: ", message);
         public static void LogError(object message) => Write("Error: ", message);
-        public static void LogError(object message, Object context) => Write("Error: ", message);
         public static void LogErrorFormat(string format, params object[] args) => Write("Error: ", string.Format(format, args));
         public static void LogException(Exception exception) => Write("Exception: ", exception);
     }

@@ -30,7 +30,6 @@ namespace UnityEngine
     public partial class GUILayout
     {
         public static void Label(string text, params GUILayoutOption[] options) => GUI.labels.Add(text);
-        public static bool Button(string text, params GUILayoutOption[] options) => GUI.Button(default, text);
     }
 
     public partial class GUIUtility

@@ -9,9 +9,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-
-        public Touch(int fingerId, Vector2 position, TouchPhase phase, Vector2 deltaPosition = default)
-            : this() { this.fingerId = fingerId; this.position = position; this.phase = phase; this.deltaPosition = deltaPosition; }
     }
 
     public partial class Input
@@ -22,12 +19,10 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
         public static Vector2 mouseScrollDelta { get; private set; }
         public static int touchCount => s_Touches.Length;
-        public static Touch[] touches => (Touch[])s_Touches.Clone();
         public static Touch GetTouch(int index) => s_Touches[index];
         public static bool GetKey(KeyCode key) => s_Held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => s_Down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => s_Up.Contains(key);
-        public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
 
@@ -42,7 +37,6 @@ namespace UnityEngine
             mousePosition = position;
             SetKey(KeyCode.Mouse0 + button, pressed);
         }
-        public static void SetMouseScroll(Vector2 delta) { mouseScrollDelta = delta; }
         public static void SetTouches(params Touch[] touches) { s_Touches = touches ?? new Touch[0]; }
 
         internal static void EndFrame()

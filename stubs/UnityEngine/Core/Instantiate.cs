@@ -9,18 +9,12 @@ namespace UnityEngine
 {
     public partial class Object
     {
-        public static Object Instantiate(Object original) => Clone(original, null, false, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null, null);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, instantiateInWorldSpace, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, true, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, true, position, rotation);
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, true, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, true, position, rotation);
+        public static Object Instantiate(Object original) => Clone(original, null, false);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays);
 
-        static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        static Object Clone(Object original, Transform parent, bool worldStays)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -38,8 +32,7 @@ namespace UnityEngine
             var src = srcGo.transform; var t = root.transform;
             t.m_Parent = parent;
             parent?.m_Children.Add(t);
-            if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
-            else if (parent == null || worldStays)
+            if (parent == null || worldStays)
             {
                 var ws = src.lossyScale;
                 t.position = src.position; t.rotation = src.rotation;

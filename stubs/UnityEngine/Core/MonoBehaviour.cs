@@ -7,8 +7,6 @@ namespace UnityEngine
 {
     public partial class MonoBehaviour : Behaviour
     {
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
@@ -22,31 +20,18 @@ namespace UnityEngine
             co.Resume();
             return co;
         }
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = EngineHost.FindMethod(GetType(), methodName, value == null ? 0 : 1);
             if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             var e = m.Invoke(this, value == null ? null : new[] { value }) as IEnumerator;
             if (e == null) return null;
-            var co = StartCoroutine(e);
-            if (co != null) co.m_MethodName = methodName;
-            return co;
+            return StartCoroutine(e);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var co in EngineHost.s_Coroutines.ToArray())
-                if (co.m_Owner == this && co.m_Routine == routine) co.Stop();
-        }
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null && routine.m_Owner == this) routine.Stop();
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var co in EngineHost.s_Coroutines.ToArray())
-                if (co.m_Owner == this && co.m_MethodName == methodName) co.Stop();
         }
         public void StopAllCoroutines()
         {

@@ -45,12 +45,8 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        public static void SetInt(string key, int value) { Values[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Values[key] = value; Save(); }
-        public static void SetString(string key, string value) { Values[key] = value ?? ""; Save(); }
-        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 
         public static void Save()
         {

@@ -10,12 +10,6 @@ namespace UnityEngine
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-        public float this[int i]
-        {
-            get => i == 0 ? x : i == 1 ? y : i == 2 ? z : i == 3 ? w : throw new IndexOutOfRangeException();
-            set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else if (i == 3) w = value; else throw new IndexOutOfRangeException(); }
-        }
-
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
 
@@ -48,7 +42,6 @@ namespace UnityEngine
             return a;
         }
 
-        public Quaternion normalized => Normalize(this);
 
         public static Quaternion Normalize(Quaternion q)
         {
@@ -162,12 +155,6 @@ namespace UnityEngine
             float th = (float)Math.Acos(d), s = (float)Math.Sin(th);
             float wa = (float)Math.Sin((1f - t) * th) / s, wb = (float)Math.Sin(t * th) / s;
             return Normalize(new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb));
-        }
-
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-        {
-            float a = Angle(from, to);
-            return a == 0f ? to : Slerp(from, to, maxDegrees / a);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(

@@ -5,11 +5,8 @@ namespace UnityEngine
     {
         static System.Random s_Rng = new System.Random(0);
 
-        public static void InitState(int seed) { s_Rng = new System.Random(seed); }
-        public static float value => (float)s_Rng.NextDouble();
         public static float Range(float min, float max) => min + (float)s_Rng.NextDouble() * (max - min);
         public static int Range(int min, int max) => max > min ? s_Rng.Next(min, max) : min;
         public static float RandomRange(float min, float max) => Range(min, max);
-        public static int RandomRange(int min, int max) => Range(min, max);
     }
 }

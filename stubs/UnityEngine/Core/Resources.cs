@@ -14,7 +14,6 @@ namespace UnityEngine
         public static void Register(string name, Object asset) { s_Assets[name] = asset; }
         internal static void Reset() { s_Assets.Clear(); }
 
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path, Type systemTypeInstance)
         {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public partial class Transform : Component, IEnumerable
+    public partial class Transform : Component
     {
         internal Vector3 m_LocalPosition;
         internal Quaternion m_LocalRotation = Quaternion.identity;
@@ -42,8 +42,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);
 
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
 
         public Matrix4x4 localToWorldMatrix
@@ -58,8 +56,6 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
         public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         // ---- hierarchy ----
         public void SetParent(Transform p) => SetParent(p, true);
@@ -115,7 +111,6 @@ namespace UnityEngine
                 if (ReferenceEquals(t, p)) return true;
             return false;
         }
-        public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
         // swaps this Transform for another (AddComponent<RectTransform>)
         internal void ReplaceBy(Transform t)

@@ -117,22 +117,11 @@ namespace UnityEngine.Playables
             return IsValid() && m_Data.playing;
         }
 
-        public void Evaluate()
-        {
-            Evaluate(0);
-        }
-
         public void Evaluate(float deltaTime)
         {
             if (!IsValid())
                 throw new InvalidOperationException("The PlayableGraph is invalid.");
             m_Data.Evaluate(deltaTime);
-        }
-
-        // For a timeline: the root, whose inputs are the track mixers, whose inputs are the clips' playables.
-        public Playable GetRootPlayable(int index)
-        {
-            return IsValid() && index == 0 ? new Playable(m_Data.root) : Playable.Null;
         }
     }
 
@@ -169,16 +158,6 @@ namespace UnityEngine.Playables
         {
             return m_Node.clip != null ? m_Node.clip.duration : m_Node.graph.duration;
         }
-
-        public int GetInputCount()
-        {
-            return m_Node.inputs.Count;
-        }
-
-        public Playable GetInput(int index)
-        {
-            return new Playable(m_Node.inputs[index]);
-        }
     }
 
     public partial struct ScriptPlayable<T> where T : PlayableBehaviour, new()
@@ -200,11 +179,6 @@ namespace UnityEngine.Playables
         {
             var behaviour = template == null ? new T() : (T)template.Clone();
             return new ScriptPlayable<T>(new PlayableNode(graph, behaviour));
-        }
-
-        public T GetBehaviour()
-        {
-            return m_Node?.behaviour as T;
         }
 
         public static implicit operator Playable(ScriptPlayable<T> playable)

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (Playables: PlayableDirector, DirectorUpdateMode, PlayState): builds its asset's
+// Stand-in for the Unity engine (Playables: PlayableDirector, DirectorUpdateMode): builds its asset's
 // graph when it plays and advances it each frame (not in Manual mode); time holds at the end (wrap mode Hold).
 using System;
 using System.Collections.Generic;
@@ -11,12 +11,6 @@ namespace UnityEngine.Playables
         GameTime,
         UnscaledGameTime,
         Manual
-    }
-
-    public enum PlayState
-    {
-        Paused,
-        Playing
     }
 
     public partial class PlayableDirector : Behaviour
@@ -41,13 +35,6 @@ namespace UnityEngine.Playables
             set { m_PlayableAsset = value; }
         }
 
-        // Plays at the director's Start (after every Awake of the scene) when set.
-        public bool playOnAwake
-        {
-            get { return m_PlayOnAwake; }
-            set { m_PlayOnAwake = value; }
-        }
-
         public DirectorUpdateMode timeUpdateMode
         {
             get { return m_UpdateMode; }
@@ -66,16 +53,6 @@ namespace UnityEngine.Playables
             }
         }
 
-        public double duration
-        {
-            get { return m_PlayableAsset != null ? m_PlayableAsset.duration : 0; }
-        }
-
-        public PlayState state
-        {
-            get { return m_Graph != null && m_Graph.playing ? PlayState.Playing : PlayState.Paused; }
-        }
-
         public PlayableGraph playableGraph
         {
             get { return new PlayableGraph(m_Graph); }
@@ -90,27 +67,6 @@ namespace UnityEngine.Playables
             m_Graph.playing = true;
         }
 
-        public void Play(PlayableAsset asset)
-        {
-            if (asset != m_PlayableAsset)
-            {
-                Stop();
-                m_PlayableAsset = asset;
-            }
-            Play();
-        }
-
-        // Active clips get OnBehaviourPause; Play resumes (they get OnBehaviourPlay at the next evaluation).
-        public void Pause()
-        {
-            m_Graph?.Pause();
-        }
-
-        public void Resume()
-        {
-            Play();
-        }
-
         // Pauses the active clips, destroys the graph, time back to 0.
         public void Stop()
         {
@@ -120,18 +76,6 @@ namespace UnityEngine.Playables
             m_Graph.valid = false;
             m_Graph = null;
             m_Time = 0;
-        }
-
-        // Evaluates at the current time (building the graph if there is none).
-        public void Evaluate()
-        {
-            if (m_Graph == null)
-            {
-                if (m_PlayableAsset == null)
-                    return;
-                BuildGraph();
-            }
-            m_Graph.Evaluate(0);
         }
 
         public Object GetGenericBinding(Object key)

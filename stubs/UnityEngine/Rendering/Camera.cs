@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
@@ -30,7 +29,6 @@ namespace UnityEngine
         {
             get { foreach (var c in Live()) if (c.CompareTag("MainCamera")) return c; return null; }
         }
-        public static Camera[] allCameras => Live().ToArray();
         static List<Camera> Live() { s_Enabled.RemoveAll(c => c == null || !c.isActiveAndEnabled); return s_Enabled; }
 
         void OnEnable() { if (!s_Enabled.Contains(this)) s_Enabled.Add(this); }

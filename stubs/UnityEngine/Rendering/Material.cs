@@ -22,17 +22,13 @@ namespace UnityEngine
         {
             lock (s_Ids) { if (!s_Ids.TryGetValue(name, out var id)) s_Ids[name] = id = s_Ids.Count + 1; return id; }
         }
-        public int maximumLOD { get; set; } = -1;
         public static int globalMaximumLOD { get; set; } = int.MaxValue;
 
         public static void SetGlobalColor(string name, Color value) => s_Globals[PropertyToID(name)] = Material.V(value);
-        public static void SetGlobalColor(int id, Color value) => s_Globals[id] = Material.V(value);
         public static void SetGlobalVector(string name, Vector4 value) => s_Globals[PropertyToID(name)] = value;
-        public static void SetGlobalVector(int id, Vector4 value) => s_Globals[id] = value;
         public static Vector4 GetGlobalVector(string name) => s_Globals.TryGetValue(PropertyToID(name), out var v) && v is Vector4 f ? f : Vector4.zero;
         public static Vector4 GetGlobalVector(int id) => s_Globals.TryGetValue(id, out var v) && v is Vector4 f ? f : Vector4.zero;
         public static Color GetGlobalColor(string name) => Material.C(GetGlobalVector(name));
-        public static Color GetGlobalColor(int id) => Material.C(GetGlobalVector(id));
 
         internal static void ResetAll() { s_Globals.Clear(); s_Shaders.Clear(); globalMaximumLOD = int.MaxValue; }
     }
@@ -53,7 +49,6 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
-        public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
         public string[] shaderKeywords { get => m_Keywords.ToArray(); set { m_Keywords.Clear(); if (value != null) foreach (var k in value) EnableKeyword(k); } }
 
         public void EnableKeyword(string keyword) { if (!m_Keywords.Contains(keyword)) m_Keywords.Add(keyword); }
@@ -67,20 +62,15 @@ namespace UnityEngine
         }
 
         public void SetFloat(string name, float value) => m_Props[Shader.PropertyToID(name)] = value;
-        public void SetFloat(int nameID, float value) => m_Props[nameID] = value;
         public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
         public float GetFloat(int nameID) => m_Props.TryGetValue(nameID, out var v) && v is float f ? f : 0f;
         public void SetColor(string name, Color value) => m_Props[Shader.PropertyToID(name)] = V(value);
-        public void SetColor(int nameID, Color value) => m_Props[nameID] = V(value);
         public Color GetColor(string name) => C(GetVector(name));
-        public Color GetColor(int nameID) => C(GetVector(nameID));
         public void SetVector(string name, Vector4 value) => m_Props[Shader.PropertyToID(name)] = value;
         public void SetVector(int nameID, Vector4 value) => m_Props[nameID] = value;
         public Vector4 GetVector(string name) => GetVector(Shader.PropertyToID(name));
         public Vector4 GetVector(int nameID) => m_Props.TryGetValue(nameID, out var v) && v is Vector4 f ? f : Vector4.zero;
         public void SetMatrix(string name, Matrix4x4 value) => m_Props[Shader.PropertyToID(name)] = value;
-        public Matrix4x4 GetMatrix(string name) => GetMatrix(Shader.PropertyToID(name));
-        public Matrix4x4 GetMatrix(int nameID) => m_Props.TryGetValue(nameID, out var v) && v is Matrix4x4 m ? m : Matrix4x4.identity;
         public void SetTexture(string name, Texture value) => m_Props[Shader.PropertyToID(name)] = value;
         public void SetTexture(int nameID, Texture value) => m_Props[nameID] = value;
         public Texture GetTexture(string name) => GetTexture(Shader.PropertyToID(name));

@@ -7,7 +7,6 @@ namespace UnityEngine
         [SerializeField] Material m_Material;
         Material m_Instance;
 
-        public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
         public Material sharedMaterial { get => m_Material; set => m_Material = value; }
 

@@ -58,8 +58,6 @@ namespace UnityEngine
             format = textureFormat; Resize(width, height);
         }
         public TextureFormat format { get; private set; }
-        public override int width { get => m_Width; set => throw new NotSupportedException("Texture2D width is read only"); }
-        public override int height { get => m_Height; set => throw new NotSupportedException("Texture2D height is read only"); }
         public int applyCount { get; private set; }   // host-readable: times Apply was called
 
         public static Texture2D whiteTexture
@@ -68,7 +66,6 @@ namespace UnityEngine
         }
 
         public Color GetPixel(int x, int y) { var c = Sample(x, y); if (format == TextureFormat.RGB24) c.a = 255; return c; }
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < m_Width && y < m_Height) pixels32[y * m_Width + x] = color; }
         public void Apply() => Apply(true, false);
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable = false) { applyCount++; }
 

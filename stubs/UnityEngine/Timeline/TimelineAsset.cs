@@ -10,21 +10,6 @@ namespace UnityEngine.Timeline
     {
         [SerializeField] List<TrackAsset> m_Tracks = new List<TrackAsset>();
 
-        public int outputTrackCount
-        {
-            get { return m_Tracks.Count; }
-        }
-
-        public TrackAsset GetOutputTrack(int index)
-        {
-            return m_Tracks[index];
-        }
-
-        public IEnumerable<TrackAsset> GetOutputTracks()
-        {
-            return m_Tracks;
-        }
-
         // Host side: adds a new track of type T at the end.
         public T CreateTrack<T>(string name) where T : TrackAsset, new()
         {

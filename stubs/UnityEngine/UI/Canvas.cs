@@ -1,27 +1,21 @@
-// Stand-in for the Unity engine (UnityEngine.Canvas, CanvasGroup, RenderMode, RectTransformUtility): screen points of an
+// Stand-in for the Unity engine (UnityEngine.Canvas, CanvasGroup, RectTransformUtility): screen points of an
 // overlay canvas (no camera) are its world units; with a camera they go through Camera's projection.
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
-
     [RequireComponent(typeof(RectTransform))]
     public partial class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; }
         public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
         public float scaleFactor { get; set; } = 1f;
         public float referencePixelsPerUnit { get; set; } = 100f;
     }
 
-    public partial class CanvasGroup : Behaviour, ICanvasRaycastFilter
+    public partial class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
         public bool ignoreParentGroups { get; set; }
-        public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) => blocksRaycasts;
     }
 
     public static partial class RectTransformUtility
@@ -55,7 +49,6 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) => RectangleContainsScreenPoint(rect, screenPoint, null);
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
             => ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out var p) && rect.rect.Contains(p);
     }

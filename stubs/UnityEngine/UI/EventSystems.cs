@@ -8,17 +8,11 @@ namespace UnityEngine.EventSystems
     {
         protected virtual void Awake() { }
         protected virtual void OnEnable() { }
-        protected virtual void Start() { }
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() { return isActiveAndEnabled; }
         protected virtual void OnRectTransformDimensionsChange() { }
-        protected virtual void OnBeforeTransformParentChanged() { }
         protected virtual void OnTransformParentChanged() { }
-        protected virtual void OnDidApplyAnimationProperties() { }
-        protected virtual void OnCanvasGroupChanged() { }
-        protected virtual void OnCanvasHierarchyChanged() { }
-        public bool IsDestroyed() { return this == null; }
     }
 
     // current is the first enabled EventSystem
@@ -37,20 +31,15 @@ namespace UnityEngine.EventSystems
 
     public partial class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
-        public EventSystem eventSystem { get; }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public partial class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
         public Camera pressEventCamera { get; set; }
         public InputButton button { get; set; }
     }

@@ -19,7 +19,6 @@ namespace UnityEngine.Events
     public partial class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { if (call != null) m_Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
         public void Invoke() { foreach (var d in m_Calls.ToArray()) ((UnityAction)d)(); }
     }
 
@@ -27,7 +26,6 @@ namespace UnityEngine.Events
     public partial class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { if (call != null) m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
         public void Invoke(T0 arg0) { foreach (var d in m_Calls.ToArray()) ((UnityAction<T0>)d)(arg0); }
     }
 }

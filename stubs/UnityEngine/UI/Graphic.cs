@@ -109,7 +109,7 @@ namespace UnityEngine.UI
         public Vector3 normal;
         public Vector4 tangent;
         public Color32 color;
-        public Vector4 uv0, uv1, uv2, uv3;
+        public Vector4 uv0, uv1;
     }
 
     public partial class VertexHelper
@@ -118,7 +118,6 @@ namespace UnityEngine.UI
         readonly List<int> m_Indices = new List<int>();
 
         public int currentVertCount => m_Verts.Count;
-        public int currentIndexCount => m_Indices.Count;
         public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
         public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Verts[i]; }
         public void SetUIVertex(UIVertex vertex, int i) { m_Verts[i] = vertex; }

@@ -18,15 +18,6 @@ namespace UnityEngine.UI
             set { if (m_OverrideSprite == value) return; m_OverrideSprite = value; SetAllDirty(); }
         }
         public float pixelsPerUnit => (overrideSprite != null ? overrideSprite.pixelsPerUnit : 100f) / (canvas != null ? canvas.referencePixelsPerUnit : 100f);
-        public override Texture mainTexture
-        {
-            get
-            {
-                if (overrideSprite != null) return overrideSprite.texture;
-                return material != null && material.mainTexture != null ? material.mainTexture : Texture2D.whiteTexture;
-            }
-        }
-
         public override void SetNativeSize()
         {
             var s = overrideSprite;

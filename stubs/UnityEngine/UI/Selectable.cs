@@ -13,12 +13,10 @@ namespace UnityEngine.UI
 
         [SerializeField] bool m_Interactable = true;
         [SerializeField] Transition m_Transition = Transition.ColorTint;
-        [SerializeField] Graphic m_TargetGraphic;
 
         protected Selectable() { }
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
         public Transition transition { get => m_Transition; set => m_Transition = value; }
-        public Graphic targetGraphic { get => m_TargetGraphic; set => m_TargetGraphic = value; }
 
         // interactable, and no enabled CanvasGroup above forbids it
         public virtual bool IsInteractable()
@@ -35,8 +33,6 @@ namespace UnityEngine.UI
             }
             return true;
         }
-
-        protected override void Awake() { if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>(); }
     }
 
     public partial class Button : Selectable, IPointerClickHandler
@@ -53,7 +49,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public partial class Toggle : Selectable, IPointerClickHandler
+    public partial class Toggle : Selectable
     {
         [Serializable] public partial class ToggleEvent : UnityEvent<bool> { }
 
@@ -72,10 +68,6 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(m_IsOn);
             }
         }
-        public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable()) isOn = !isOn;
-        }
     }
 
     public partial class Slider : Selectable
@@ -90,7 +82,6 @@ namespace UnityEngine.UI
         protected Slider() { }
         public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value); } }
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value); } }
-        public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value); } }
         public virtual float value { get => m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; set => Set(value); }
         public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
 
@@ -109,7 +100,6 @@ namespace UnityEngine.UI
         [Serializable] public partial class OptionData
         {
             public string text;
-            public Sprite image;
             public OptionData() { }
             public OptionData(string text) { this.text = text; }
         }
@@ -121,8 +111,6 @@ namespace UnityEngine.UI
         [SerializeField] DropdownEvent m_OnValueChanged = new DropdownEvent();
 
         protected Dropdown() { }
-        public Text captionText { get => m_CaptionText; set { m_CaptionText = value; RefreshShownValue(); } }
-        public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public int value
         {
@@ -141,7 +129,6 @@ namespace UnityEngine.UI
             if (m_CaptionText != null) m_CaptionText.text = m_Value < m_Options.Count ? m_Options[m_Value].text ?? "" : "";
         }
         public void AddOptions(List<string> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
-        public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
     }
 
     public partial class InputField : Selectable
@@ -153,7 +140,6 @@ namespace UnityEngine.UI
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
         protected InputField() { }
-        public Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
         public string text
         {

@@ -66,7 +66,6 @@ namespace UnityEngine
         public Font() { }
         public Font(string name) { this.name = name; }
         public Material material { get; set; }
-        public int fontSize { get; set; } = 16;
     }
 }
 
@@ -99,19 +98,11 @@ namespace UnityEngine.UI
         public int fontSize { get => m_FontSize; set { if (m_FontSize == value) return; m_FontSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
         public FontStyle fontStyle { get => m_FontStyle; set { if (m_FontStyle == value) return; m_FontStyle = value; SetVerticesDirty(); SetLayoutDirty(); } }
         public bool supportRichText { get => m_RichText; set { if (m_RichText == value) return; m_RichText = value; SetVerticesDirty(); SetLayoutDirty(); } }
-        public TextAnchor alignment { get => m_Alignment; set { if (m_Alignment == value) return; m_Alignment = value; SetVerticesDirty(); } }
-        public float lineSpacing { get => m_LineSpacing; set { if (m_LineSpacing == value) return; m_LineSpacing = value; SetVerticesDirty(); SetLayoutDirty(); } }
-        public HorizontalWrapMode horizontalOverflow { get => m_HorizontalOverflow; set { m_HorizontalOverflow = value; SetVerticesDirty(); SetLayoutDirty(); } }
-        public VerticalWrapMode verticalOverflow { get => m_VerticalOverflow; set { m_VerticalOverflow = value; SetVerticesDirty(); SetLayoutDirty(); } }
         public float pixelsPerUnit => canvas != null ? canvas.scaleFactor : 1f;
-        public override Texture mainTexture => font != null && font.material != null && font.material.mainTexture != null ? font.material.mainTexture : base.mainTexture;
 
         // metrics (see TextGenerator)
         public float characterWidth => m_FontSize * 0.5f;
         public float lineHeight => m_FontSize * m_LineSpacing;
-        public virtual float preferredWidth => cachedTextGeneratorForLayout.GetPreferredWidth(text, GetGenerationSettings(Vector2.zero));
-        public virtual float preferredHeight => cachedTextGeneratorForLayout.GetPreferredHeight(text, GetGenerationSettings(new Vector2(rectTransform.rect.width, 0f)));
-        public TextGenerator cachedTextGenerator { get; } = new TextGenerator();
         public TextGenerator cachedTextGeneratorForLayout { get; } = new TextGenerator();
         public TextGenerationSettings GetGenerationSettings(Vector2 extents) => new TextGenerationSettings
         {
