@@ -1,4 +1,4 @@
-// J13 Battle role: a role as its prefab holds it (hero with Animator and RoleAnimation, bone root, body), BattleManager, CatRole.
+// J13 Battle role: a role as its prefab holds it (EffectTests.Role), BattleManager, CatRole.
 using System.Collections.Generic;
 using Spine.Unity;
 using UnityEngine;
@@ -11,34 +11,12 @@ public class BattleRoleTests : World
     Animator animator;
     Renderer body;
 
-    static AnimationClip Clip(string name, float length = 1f) => new AnimationClip { name = name, length = length };
-
     public BattleRoleTests()
     {
-        var ctrl = new RuntimeAnimatorController();
-        foreach (var (state, clip) in new[] { ("stand", "stand"), ("run", "run"), ("attack", "attack01") })
-        {
-            ctrl.AddParameter(state, AnimatorControllerParameterType.Trigger);
-            ctrl.AddState(state, Clip(clip));
-        }
-        var go = new GameObject("role");
-        go.SetActive(false);
-        var hero = new GameObject("hero");
-        hero.transform.SetParent(go.transform);
-        animator = hero.AddComponent<Animator>();
-        animator.runtimeAnimatorController = ctrl;
-        anim = hero.AddComponent<RoleAnimation>();
-        anim.animator = animator;
-        anim.attackChips = new[] { Clip("atk_a", 2), Clip("atk_b", 2) };
-        var bip = new GameObject("Bip001");
-        bip.transform.SetParent(hero.transform);
-        body = bip.AddComponent<MeshRenderer>();
-        body.sharedMaterial = new Material(Shader.Find("YX/Hero/hero"));
-        role = go.AddComponent<BattleRole>();
-        role.heroAnim = anim;
-        role.BipRoot = bip.transform;
-        role.matSwitcher = go.AddComponent<MaterialSwitcher>();
-        go.SetActive(true);
+        role = EffectTests.Role(null, "role", 0, 0);
+        anim = role.heroAnim;
+        animator = anim.animator;
+        body = role.BipRoot.GetComponent<Renderer>();
     }
 
     GameObject Effect(bool attack = false)

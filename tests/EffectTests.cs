@@ -4,6 +4,8 @@ using Xunit;
 
 public class EffectTests : World
 {
+    // A role as its prefab holds it: the body carries the Animator (trigger states) and RoleAnimation, a renderer,
+    // head and chest anchors; the role has a MaterialSwitcher.
     internal static BattleRole Role(Transform stage, string name, float x, int layer)
     {
         var go = new GameObject(name);
@@ -13,18 +15,22 @@ public class EffectTests : World
         go.layer = layer;
         var body = Child(go.transform, "body");
         var ctrl = new RuntimeAnimatorController();
-        ctrl.AddState("stand", new AnimationClip { name = "stand", length = 1 });
-        ctrl.AddState("attack", new AnimationClip { name = "attack01", length = 1 });
-        ctrl.AddState("hit", new AnimationClip { name = "hit", length = 0.6f });
+        foreach (var (state, clip, length) in new[] { ("stand", "stand", 1f), ("run", "run", 1f), ("attack", "attack01", 1f), ("hit", "hit", 0.6f) })
+        {
+            ctrl.AddParameter(state, AnimatorControllerParameterType.Trigger);
+            ctrl.AddState(state, new AnimationClip { name = clip, length = length });
+        }
         var anim = body.gameObject.AddComponent<Animator>();
         anim.runtimeAnimatorController = ctrl;
         var role = go.AddComponent<BattleRole>();
         role.heroAnim = body.gameObject.AddComponent<RoleAnimation>();
         role.heroAnim.animator = anim;
-        role.heroAnim.attackChips = new[] { new AnimationClip { name = "atk01", length = 1 } };
+        role.heroAnim.attackChips = new[] { new AnimationClip { name = "atk_a", length = 2 }, new AnimationClip { name = "atk_b", length = 2 }, new AnimationClip { name = "atk01", length = 1 } };
         role.BipRoot = body;
         role.headPoint = Child(body, "head", 2);
         role.bodyPoint = Child(body, "chest", 1);
+        body.gameObject.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("YX/Hero/hero"));
+        role.matSwitcher = go.AddComponent<MaterialSwitcher>();
         go.SetActive(true);
         return role;
     }

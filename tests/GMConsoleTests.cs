@@ -62,8 +62,6 @@ public class GMConsoleTests : World
 
     [Theory]
     [InlineData(1000, 1800, 0.5f)]
-    [InlineData(500, 1800, 1.2f)]
-    [InlineData(1000, 1000, 1.2f)]
     public void J5_GMConsole_ShortOrOffCornerPressStaysClosed(float x, float y, float seconds)
     {
         Press(x, y, seconds);

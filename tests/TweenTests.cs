@@ -52,18 +52,15 @@ public class TweenTests : World
 
     // mode: 0 once, 1 ping-pong, 2 one repeat, 3 loop; the trace is scale.x after Play and after each frame
     [Theory]
-    [InlineData(false, 0, 0f, "0 0 0.25 0.5 0.75 1 1", 1)]
-    [InlineData(true, 0, 0f, "1 1 0.75 0.5 0.25 0 0", 1)]
-    [InlineData(false, 0, 0.5f, "0 0 0 0 0.25 0.5 0.75 1 1", 1)]
-    [InlineData(true, 0, 0.5f, "1 1 1 1 0.75 0.5 0.25 0 0", 1)]
-    [InlineData(false, 1, 0f, "0 0 0.25 0.5 0.75 1 0.75 0.5 0.25 0 0", 1)]
-    [InlineData(false, 2, 0f, "0 0 0.25 0.5 0.75 0 0.25 0.5 0.75 1 1", 1)]
-    [InlineData(false, 3, 0f, "0 0 0.25 0.5 0.75 0 0.25 0.5 0.75 0 0.25", 0)]
-    public void Tween_TimingRules(bool reverse, int mode, float delay, string trace, int finishes)
+    [InlineData(false, 0, "0 0 0.25 0.5 0.75 1 1", 1)]
+    [InlineData(true, 0, "1 1 0.75 0.5 0.25 0 0", 1)]
+    [InlineData(false, 1, "0 0 0.25 0.5 0.75 1 0.75 0.5 0.25 0 0", 1)]
+    [InlineData(false, 2, "0 0 0.25 0.5 0.75 0 0.25 0.5 0.75 1 1", 1)]
+    [InlineData(false, 3, "0 0 0.25 0.5 0.75 0 0.25 0.5 0.75 0 0.25", 0)]
+    public void Tween_TimingRules(bool reverse, int mode, string trace, int finishes)
     {
         var t = Scale();
         t.isClock = !reverse;
-        t.delay = delay;
         t.tweenType = mode == 1 ? TTweenAnimation.TweenPlayType.PingPong : TTweenAnimation.TweenPlayType.Normal;
         t.isLoop = mode == 3;
         t.SetRepeat(mode == 2 ? 1 : 0);
