@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Transform): hierarchy and TRS math.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
