@@ -119,7 +119,7 @@ public class AudioManager : MonoBehaviour
         this.effectLevel = effectLevel;
         effectAudioSource.pitch = 1;
         effectAudioSource.volume = effectVolume * v;
-        effectAudioSource.PlayOneShot(clip, effectAudioSource.volume);
+        effectAudioSource.PlayOneShot(clip);
     }
 
     public void PlayEffectStopPrev(string n, float v, int effectLevel = 1)
@@ -241,6 +241,8 @@ public class AudioManager : MonoBehaviour
         {
             currMusicAudioSource.clip = clip;
             currMusicAudioSource.loop = true;
+            currMusicAudioSource.Play();
+            yield break;
         }
         if (!fade)
         {

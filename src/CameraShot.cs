@@ -60,6 +60,7 @@ public class CameraShot:MonoBehaviour {
             _path = Application.dataPath + "/Screenshot.png";
         }
         byte[] byt = s.EncodeToPNG();
+        Destroy(s);
         string p = _path;
         File.WriteAllBytes(p,byt);
         Debug.Log(string.Format("截屏了一张图片:\u00a0{0}",p));

@@ -165,13 +165,17 @@ public class EffectManager : MonoBehaviour, ISington
 
             if (info.showType != EffectShowType.Normal)
             {
-                // Flight ends on the other role; if it is missing, to is left as it was, which may
-                // make from equal to and drop the flight.
+                // Flight ends on the other role; if it is missing, to is set to from, so the effect
+                // does not fly and stays beside its role.
                 BattleRole toEffectRole = info.isAtkEffect ? toRole : fromRole;
 
                 if (toEffectRole)
                 {
                     info.to = PlacePosToTransform(info.toSection, toEffectRole).TransformPoint(toOffset);  //底图旋转后，更改点位
+                }
+                else
+                {
+                    info.to = info.from;
                 }
             }
 

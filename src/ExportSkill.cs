@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.Timeline;
 using UnityEngine.Playables;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Linq;
 
@@ -59,7 +60,7 @@ public class ExportSkill : MonoBehaviour {
     private double pauseTime = 0.5f; //暂停的时长
     private bool isPause;
     private double realTime;
-    int scaleIndex;
+    int scaleIndex = -1;
     // Update is called once per frame
     void Update() {
         double time = 0;
@@ -116,8 +117,8 @@ public class ExportSkill : MonoBehaviour {
             foreach (var clip in track.GetClips()) {
                 var asset = clip.asset as TimelineActionBase;
                 sb.AppendLine("{");
-                sb.AppendLine(string.Format("    start_time = {0},", clip.start));
-                sb.AppendLine(string.Format("    end_time = {0},", clip.end));
+                sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    start_time = {0},", clip.start));
+                sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    end_time = {0},", clip.end));
                 asset.export(sb);
                 sb.AppendLine("},");
             }

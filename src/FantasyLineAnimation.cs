@@ -33,8 +33,8 @@ public class FantasyLineAnimation : TTweenAnimation
     {
         if (isLockAxes.x == 1f)
         {
-            // A locked axis follows the current position, so that axis is never driven by the
-            // tween.
+            // A locked axis follows the current position and gets no offset, so that axis is never
+            // driven by the tween.
             from.x = to.x = transform.localPosition.x;
         }
         if (isLockAxes.y == 1f)
@@ -49,8 +49,8 @@ public class FantasyLineAnimation : TTweenAnimation
         float fantasyCurveResult = fantasyCurve.Evaluate(value);
         // The offset is perpendicular to the straight path. For example, a path along +x (angle 0)
         // with distance 10, range 1 and curve value 0.5 gives an offset of (0, 5).
-        FantasyOffset.x = -fantasyCurveResult * sinResult;
-        FantasyOffset.y = fantasyCurveResult * cosResult;
+        FantasyOffset.x = isLockAxes.x == 1f ? 0 : -fantasyCurveResult * sinResult;
+        FantasyOffset.y = isLockAxes.y == 1f ? 0 : fantasyCurveResult * cosResult;
 
         transform.localPosition = from * (1.0f - value) + to * value + FantasyOffset;
         if (IsLineDirection)

@@ -39,7 +39,7 @@ public class LuaHelper : MonoBehaviour, ISington
     public static void OpenInput()
     {
         isCloseInput = false;
-        cacheES.enabled = true;
+        if (cacheES != null) cacheES.enabled = true;
     }
 
     public static void ReStart()
@@ -55,7 +55,7 @@ public class LuaHelper : MonoBehaviour, ISington
 
     public static double GetMillisecond()
     {
-        return (System.DateTime.Now - Utc).TotalMilliseconds;
+        return (System.DateTime.UtcNow - Utc).TotalMilliseconds;
     }
 
     public static string PathCombine(string a, string b)

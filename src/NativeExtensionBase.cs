@@ -98,13 +98,13 @@ public class NativeExtensionBase : MonoBehaviour
         IxveViaSDK_LightGame.instance.Init();
     }
 
-    private Queue<Action> actionQueue;
+    private System.Collections.Concurrent.ConcurrentQueue<Action> actionQueue;
     /// <summary>
     /// The queue is only created in Start, so a callback queued before Start would throw.
     /// </summary>
     void Start()
     {
-        actionQueue = new Queue<Action>();
+        actionQueue = new System.Collections.Concurrent.ConcurrentQueue<Action>();
     }
     protected void addCallbackFunc(Action action) {
         actionQueue.Enqueue(action);
@@ -112,8 +112,8 @@ public class NativeExtensionBase : MonoBehaviour
     void Update() {
         // Draining the whole queue each frame means actions queued during an action also run in
         // the same frame.
-        while (actionQueue.Count > 0) {
-            var action = actionQueue.Dequeue();
+        Action action;
+        while (actionQueue.TryDequeue(out action)) {
             action();
         }
     }

@@ -183,6 +183,8 @@ public class SLuaBreakPoint : MonoBehaviour, ISington
 
     void OnDestroy()
     {
+        LuaState.logDelegate -= LuaLog;
+        LuaState.errorDelegate -= LuaLog;
         if (server != null)
         {
             server.Stop();

@@ -44,6 +44,7 @@ public class SLuaEntry : MonoBehaviour, ISington
         }
 
         var newStringBuilder = Resources.Load<TextAsset>(fileName);
+        if (newStringBuilder == null) return null;
         var newbys = newStringBuilder.bytes;
         newbys = DealLuaBytes(newbys);
         return newbys;

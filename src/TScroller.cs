@@ -263,6 +263,7 @@ public class TScroller : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
                 // second.
                 speed -= Time.deltaTime * 4000;
                 if (speed <= 0) {
+                    speed = 0;
                     isAcc = false;
                 }
                 currentPos = currentPos + speed * Time.deltaTime * dir;

@@ -3,6 +3,7 @@ using UnityEngine;
 
 using UnityEngine.Playables;
 using UnityEngine.Timeline;
+using System.Globalization;
 using System.Text;
 
 /// <summary>
@@ -46,12 +47,14 @@ public class TimelineHitAsset : TimelineActionBase {
         sb.AppendLine(string.Format("    action_name = \"hit\","));
         if (playAnim) {
             sb.AppendLine(string.Format("    name = \"{0}\",", skillName));
-            sb.AppendLine(string.Format("    speed = {0},", speed));
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    speed = {0},", speed));
         }
         if (null != effect && effect.Length > 0) {
             sb.AppendLine("    effects = {");
             for (int i = 0; i < effect.Length; i++) {
-                sb.AppendLine(string.Format("         \"{0}\",", effect[i].name));
+                if (null != effect[i]) {
+                    sb.AppendLine(string.Format("         \"{0}\",", effect[i].name));
+                }
             }
             sb.AppendLine("     },");
         }
@@ -63,7 +66,7 @@ public class TimelineHitAsset : TimelineActionBase {
         }
         sb.AppendLine(string.Format("    hit_on = {0},", hitOn ? 1 : 0));
         if (hitOn) {
-            sb.AppendLine(string.Format("    hit_value = {0},", hitValue));
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    hit_value = {0},", hitValue));
         }
     }
 }

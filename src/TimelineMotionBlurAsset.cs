@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Playables;
@@ -33,6 +34,6 @@ public class TimelineMotionBlurAsset : TimelineActionBase
     public override void export(StringBuilder sb)
     {
         sb.AppendLine(string.Format("    action_name = \"motion_blur\","));
-        sb.AppendLine(string.Format("    value = {0}",value));
+        sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    value = {0}",value));
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Playables;
@@ -60,12 +61,12 @@ public class TimelineMoveAsset : TimelineActionBase
         sb.AppendLine(string.Format("    ignore_block = {0},", ignoreBlock ? 1 : 0));
         if (moveToTarget)
         {
-            sb.AppendLine(string.Format("    move_target = {0},", distance));
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    move_target = {0},", distance));
         }
         else
         {
-            sb.AppendLine(string.Format("    start_pos = {{ x = {0},y = {1},z = {2} }},", starPos.x, starPos.y, starPos.z));
-            sb.AppendLine(string.Format("    end_pos = {{ x = {0},y = {1},z = {2} }},", endPos.x, endPos.y, endPos.z));
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    start_pos = {{ x = {0},y = {1},z = {2} }},", starPos.x, starPos.y, starPos.z));
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    end_pos = {{ x = {0},y = {1},z = {2} }},", endPos.x, endPos.y, endPos.z));
         }
         sb.AppendLine("    curve = {");
         for (int n = 0; n < curve.keys.Length; n++)
@@ -73,7 +74,7 @@ public class TimelineMoveAsset : TimelineActionBase
             var key = curve.keys[n];
             // Each key is written as time, value, in tangent, out tangent, in weight, out weight,
             // in that order.
-            sb.AppendLine($"       {{{key.time},{key.value},{key.inTangent},{key.outTangent},{key.inWeight},{key.outWeight}}},");
+            sb.AppendLine(System.FormattableString.Invariant($"       {{{key.time},{key.value},{key.inTangent},{key.outTangent},{key.inWeight},{key.outWeight}}},"));
         }
         sb.AppendLine("    },");
     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Playables;
@@ -21,6 +22,6 @@ public class TimelineTScaleAsset : TimelineActionBase
     {
         sb.AppendLine(string.Format("    action_name = \"time_scale\","));
         // Exports seconds; for example 6 frames gives 0.1 seconds.
-        sb.AppendLine(string.Format("    duration_time = {0},", 0.0166666675f * frame));
+        sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "    duration_time = {0},", 0.0166666675f * frame));
     }
 }

@@ -50,7 +50,8 @@ public class TypewriterEffect : MonoBehaviour
         mNextChar = 0f;
         mCurrentOffset = 0;
         mCutOffset = 0;
-        Update();
+        // Before Start has looked up the label, the first Update types from the beginning.
+        if (null != mLabel) Update();
     }
 
     public void Restart()

@@ -83,7 +83,7 @@ public class AudioTests : World
     [Fact]
     public void Music_PauseFadesOut_RestartBreaksInAndFadesBack_SameNameIsKept()
     {
-        var am = Manager(Clip("bgm", 60));
+        var am = Manager(Clip("bgm", 60), Clip("bgm_b", 60));
         am.PlayMusic("bgm");
         Frames(61);
         var music = Music("bgm");
@@ -100,6 +100,13 @@ public class AudioTests : World
         Assert.Equal(0f, music.volume);
         am.PlayMusic("bgm");
         Assert.Single(music.playedClips);
+        am.PlayMusic("bgm_b");
+        Frames(61);
+        Assert.Equal(0f, Music("bgm_b").volume);
+        am.RestartMusic();
+        Frames(61);
+        Assert.Equal(0.8f, Music("bgm_b").volume, 4);
+        Assert.True(Music("bgm_b").isPlaying);
     }
 
     [Fact]

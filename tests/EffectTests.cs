@@ -149,13 +149,14 @@ public class EffectTests : World
     public void J14_Effects_MissingTargetEndsTheBatchAndInactiveRoleDropsTheCopy()
     {
         var (atk, def) = Fighters();
-        var slash = Effect("slash", PlacePos.Body);
+        var slash = Effect("slash", PlacePos.Body, EffectShowType.FlyLine);
         slash.isAtkEffect = true;
         var hit = Effect("hit", PlacePos.Body);
         int finished = 0;
         EffectManager.Instance.PlayEffects(new[] { slash, hit }, atk, null, () => finished++);
         Assert.Equal(1, finished);
-        Assert.NotNull(GameObject.Find("slash(Clone)"));
+        Frames(4);
+        Assert.Equal(atk.transform.position, GameObject.Find("slash(Clone)").transform.position);
         Assert.Null(GameObject.Find("hit(Clone)"));
         def.gameObject.SetActive(false);
         EffectManager.Instance.PlayEffects(new[] { hit }, atk, def);

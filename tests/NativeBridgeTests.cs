@@ -66,4 +66,35 @@ public class NativeBridgeTests : World
         Frames(1);
         Assert.False(AudioListener.pause);
     }
+
+    class MovieListener : NativeExtensionBase
+    {
+        public void Report(Action action) => addCallbackFunc(action);
+    }
+
+    [Fact]
+    public void J3_NativeCallbacks_QueuedFromOtherThreadsWhileUpdateDrainsAllRun()
+    {
+        var ext = new GameObject("ext").AddComponent<MovieListener>();
+        Frames(1);
+        int ran = 0;
+        var start = new System.Threading.Barrier(3);
+        var reports = new System.Threading.Tasks.Task[2];
+        for (int t = 0; t < reports.Length; t++)
+        {
+            reports[t] = System.Threading.Tasks.Task.Factory.StartNew(() =>
+            {
+                start.SignalAndWait();
+                for (int i = 0; i < 500000; i++) ext.Report(() => ran++);
+            }, System.Threading.Tasks.TaskCreationOptions.LongRunning);
+        }
+        start.SignalAndWait();
+        while (!System.Threading.Tasks.Task.WhenAll(reports).IsCompleted)
+        {
+            Frames(1);
+        }
+        System.Threading.Tasks.Task.WaitAll(reports);
+        Frames(1);
+        Assert.Equal(1000000, ran);
+    }
 }

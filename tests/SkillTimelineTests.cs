@@ -55,7 +55,7 @@ public class SkillTimelineTests : World
         var hitTrack = tl.CreateTrack<TimelineHitTrack>("hit");
         var hit = Clip<TimelineHitAsset>(hitTrack, 0.2);
         hit.skillName = "hit";
-        hit.effect = new[] { Fx("fx_hit") };
+        hit.effect = new[] { Fx("fx_hit"), null };
         var move = Clip<TimelineMoveAsset>(tl.CreateTrack<TimelineMoveTrack>("move"), 0, 0.5);
         move.mode = 1;
         move.endPos = Vector3.right;
@@ -123,5 +123,6 @@ public class SkillTimelineTests : World
             Assert.Contains("action_name = \"" + action + "\"", lua);
         }
         Assert.Contains("duration_time = 0.5,", lua);
+        Assert.Contains("effects = {\n         \"fx_hit\",\n     },", lua.Replace("\r", ""));
     }
 }

@@ -39,6 +39,9 @@ public class TextEffectTests : World
         Typewriter("I <3 you", 8, out label);
         Frames(3, Step);
         Assert.Equal("I <", label.text);
+        Typewriter("xy", 8, out label).ResetToBeginning();
+        Frames(1, Step);
+        Assert.Equal("x", label.text);
     }
 
     [Fact]

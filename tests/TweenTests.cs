@@ -130,6 +130,11 @@ public class TweenTests : World
         var fantasy = Tween<FantasyLineAnimation>();
         fantasy.to = new Vector3(10, 0, 0);
         fantasy.fantasyCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+        var lockedY = Tween<FantasyLineAnimation>();
+        lockedY.transform.localPosition = new Vector3(0, 3, 0);
+        lockedY.to = new Vector3(10, 0, 0);
+        lockedY.isLockAxes = new Vector3(0, 1, 1);
+        lockedY.fantasyCurve = fantasy.fantasyCurve;
         var rotate = Tween<RotateAnimation>();
         rotate.to = new Vector3(0, 0, 90);
         var shader = Tween<ShaderAnimation>();
@@ -155,7 +160,7 @@ public class TweenTests : World
         value.component = value.transform;
         value.from = 10;
         value.to = 20;
-        var all = new TTweenAnimation[] { alpha, scale, color, line, rtLine, bezier, fantasy, rotate, shader, vec, matColor, uv, value };
+        var all = new TTweenAnimation[] { alpha, scale, color, line, rtLine, bezier, fantasy, lockedY, rotate, shader, vec, matColor, uv, value };
         Array.ForEach(all, a => a.Play());
 
         Frames(1, Step);
@@ -169,6 +174,7 @@ public class TweenTests : World
         Assert.Equal(new Vector2(5, 10), ((RectTransform)rtLine.transform).anchoredPosition);
         Assert.Equal(new Vector3(1, 2, 0), bezier.transform.localPosition);
         Assert.Equal(new Vector3(5, 10, 0), fantasy.transform.localPosition);
+        Assert.Equal(new Vector3(5, 3, 0), lockedY.transform.localPosition);
         Near(45, rotate.transform.localEulerAngles.z, 2);
         Near(0.5f, shader.mat.GetFloat("_Cut"));
         Near(4f / 3, shader.mat.GetVector("_V").z);
