@@ -89,11 +89,10 @@ public class NativeBridgeTests : World
             }, System.Threading.Tasks.TaskCreationOptions.LongRunning);
         }
         start.SignalAndWait();
-        while (!System.Threading.Tasks.Task.WhenAll(reports).IsCompleted)
+        while (!System.Threading.Tasks.Task.WaitAll(reports, 0))
         {
             Frames(1);
         }
-        System.Threading.Tasks.Task.WaitAll(reports);
         Frames(1);
         Assert.Equal(1000000, ran);
     }
