@@ -11,6 +11,8 @@ public class TImage : TXImage
 
     string curUsing;
     bool isDynamic = false;
+    // Set from StartLoad until the current name's sprite arrives; a failed load leaves it set.
+    bool loading = false;
     bool checkNativeSize = false;
     bool checkPivot = false;
     bool checkRatioSize = false;
@@ -21,8 +23,9 @@ public class TImage : TXImage
     {
         set
         {
-            // A null name hides the image. Setting the same name again does nothing.
-            enabled = value != null;
+            // A null name hides the image. Setting the same name again shows it only once its sprite
+            // has arrived.
+            enabled = value != null && !loading;
             if (value != _spriteName) {
                 // Once a name has been set, the image draws nothing until a sprite arrives. See
                 // OnPopulateMesh.
@@ -60,6 +63,7 @@ public class TImage : TXImage
         // SetRatioSize check enabled, so until then they only record the request.
         curUsing = spriteName;
         enabled = false;
+        loading = true;
         // Captures the name this request is for, so a callback from an older request can tell that
         // spriteName has changed since.
         var loaded = curUsing;
@@ -85,6 +89,7 @@ public class TImage : TXImage
                 alphaTex = sprite.associatedAlphaSplitTexture;
             }
             this.enabled = true;
+            loading = false;
 
             // Runs the size and pivot requests that were deferred while the sprite was loading.
             AfterLoad();

@@ -29,6 +29,7 @@ public class ImageMaskTests : World
         var hero = AtlasSprite("hero", 100, 50, new Vector2(0.25f, 0.5f));
         var img = Ui<TImage>(null);
         img.spriteName = "hero";
+        img.spriteName = "hero";
         img.SetNativeSize();
         img.SetPivot();
         Assert.False(img.enabled);
@@ -52,6 +53,7 @@ public class ImageMaskTests : World
 
         img.spriteName = "missing";
         Frames(2);
+        img.spriteName = "missing";
         Assert.False(img.enabled);
         img.spriteName = "wide";
         img.spriteName = null;
