@@ -1,4 +1,4 @@
-// J9 AnimationTool helpers and Wait; J10 ShakeAnimation.
+// AnimationTool helpers and Wait; ShakeAnimation.
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +14,7 @@ public class AnimationHelperTests : World
     }
 
     [Fact]
-    public void J9_AnimationHelpers_ShowHideAndDestroyEndInTheRightState()
+    public void AnimationHelpers_ShowHideAndDestroyEndInTheRightState()
     {
         Image showA = Img(false), hideA = Img(), killA = Img();
         GameObject showS = Img(false).gameObject, hideS = Img().gameObject, killS = Img().gameObject;
@@ -97,7 +97,7 @@ public class AnimationHelperTests : World
     }
 
     [Fact]
-    public void J10_Shake_JumpsAroundTheStartEveryShakeRateAndGoesBackOnStop()
+    public void Shake_JumpsAroundTheStartEveryShakeRateAndGoesBackOnStop()
     {
         var start = new Vector3(1, 2, 3);
         var go = new GameObject("shake");

@@ -1,4 +1,4 @@
-// J12 Audio: AudioManager with its clip prefab, effect levels, music fades, volumes, PlaySound and RoleAudio.
+// Audio: AudioManager with its clip prefab, effect levels, music fades, volumes, PlaySound and RoleAudio.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -8,11 +8,6 @@ using Xunit;
 public class AudioTests : World
 {
     AudioSource[] sources;   // effect, effect loop, and the two music sources
-
-    public AudioTests()
-    {
-        AudioManager.preName = "";
-    }
 
     static AudioClip Clip(string name, float seconds = 1f) => AudioClip.Create(name, (int)(seconds * 100), 1, 100, false);
 
@@ -34,7 +29,7 @@ public class AudioTests : World
     }
 
     [Fact]
-    public void J12_Audio_PlaysEffectsByNameAndCrossFadesMusic()
+    public void Audio_PlaysEffectsByNameAndCrossFadesMusic()
     {
         AudioManager.preName = "cn_";
         var am = Manager(Clip("hit"), Clip("cn_hit"), Clip("bgm_a", 60), Clip("cn_bgm_b", 60));

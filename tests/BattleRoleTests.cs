@@ -1,4 +1,4 @@
-// J13 Battle role: a role as its prefab holds it (EffectTests.Role), BattleManager, CatRole.
+// Battle role: a role as its prefab holds it (EffectTests.Role), BattleManager, CatRole.
 using System.Collections.Generic;
 using Spine.Unity;
 using UnityEngine;
@@ -33,7 +33,7 @@ public class BattleRoleTests : World
     }
 
     [Fact]
-    public void J13_BattleRole_FacesMirrorsAndMovesTheBodyEachBattleFrame()
+    public void BattleRole_FacesMirrorsAndMovesTheBodyEachBattleFrame()
     {
         var deltas = new List<float>();
         var manager = new GameObject("battle").AddComponent<BattleManager>();

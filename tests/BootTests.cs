@@ -1,4 +1,4 @@
-// J1 Boot: scene 0 with "Main Camera" and Begin, frames run; the version check, the splash and its fix button.
+// Boot: scene 0 with "Main Camera" and Begin, frames run; the version check, the splash and its fix button.
 using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -25,7 +25,7 @@ public class BootTests : World
     }
 
     [Fact]
-    public void J1_Boot_StartsSdksOnceAndRunsTheLauncher()
+    public void Boot_StartsSdksOnceAndRunsTheLauncher()
     {
         var log = new System.Text.StringBuilder();
         Resources.Register("first_splash", Program.MakeSplash());
@@ -44,7 +44,7 @@ public class BootTests : World
     [InlineData("1.0.0", true)]
     [InlineData("1.1.1", true)]
     [InlineData("1.0.2", false)]
-    public void J1_VersionCheck_AnUnfitConfigInDecompressEmptiesItAndReloadsOnce(string version, bool unfit)
+    public void VersionCheck_AnUnfitConfigInDecompressEmptiesItAndReloadsOnce(string version, bool unfit)
     {
         var dir = Folder("decompress", "417070436f6e666967.bytes", "{\"version\":\"" + version + "\"}");
         Boot("1.0.1");
@@ -56,7 +56,7 @@ public class BootTests : World
     }
 
     [Fact]
-    public void J1_Launcher_IsFoundByHexNameInDecompressBeforeResources()
+    public void Launcher_IsFoundByHexNameInDecompressBeforeResources()
     {
         var log = new System.Text.StringBuilder();
         Folder("decompress", "6c61756e63686572.bytes", "print('launcher: from decompress')");
@@ -68,7 +68,7 @@ public class BootTests : World
     }
 
     [Fact]
-    public void J1_FixButton_ShowsAfterFiveSecondsAndItsClickClearsAndRestarts()
+    public void FixButton_ShowsAfterFiveSecondsAndItsClickClearsAndRestarts()
     {
         var dirs = new[] { Folder("download_tmp"), Folder("decompress"), Folder("sql_master") };
         Boot("1.0.1");

@@ -1,4 +1,4 @@
-// J15 Cameras and capture: framing and easing, focus tweens, render into a RawImage, screenshots, image effects.
+// Cameras and capture: framing and easing, focus tweens, render into a RawImage, screenshots, image effects.
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -30,7 +30,7 @@ public class CameraTests : World
     }
 
     [Fact]
-    public void J15_Cameras_FrameFightersEaseRenderIntoImageAndFaceTheCamera()
+    public void Cameras_FrameFightersEaseRenderIntoImageAndFaceTheCamera()
     {
         var main = Cam("Main Camera", Red);
         main.tag = "MainCamera";
@@ -68,7 +68,7 @@ public class CameraTests : World
     }
 
     [Fact]
-    public void J15_FocusTarget_TweensInThenBackToRest()
+    public void FocusTarget_TweensInThenBackToRest()
     {
         var go = new GameObject("focus");
         go.SetActive(false);
@@ -96,7 +96,7 @@ public class CameraTests : World
     }
 
     [Fact]
-    public void J15_Capture_ShotWritesPngOnceAndImageEffectsFeedEachFrame()
+    public void Capture_ShotWritesPngOnceAndImageEffectsFeedEachFrame()
     {
         Screen.width = 16;
         Screen.height = 8;

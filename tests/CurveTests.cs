@@ -1,4 +1,4 @@
-// J11 Curves: length, point at t and direction of lines, quadratic curves and groups.
+// Curves: length, point at t and direction of lines, quadratic curves and groups.
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +10,7 @@ public class CurveTests : World
     }
 
     [Fact]
-    public void J11_Curves_LengthPointAndDirectionOfLinesCurvesAndGroups()
+    public void Curves_LengthPointAndDirectionOfLinesCurvesAndGroups()
     {
         var line = new Bezier(Vector3.zero, new Vector3(4, 0, 0));
         var curve = new Bezier(new Vector3(4, 0, 0), new Vector3(9, 5, 0), new Vector3(14, 0, 0));
@@ -39,7 +39,7 @@ public class CurveTests : World
     }
 
     [Fact]
-    public void J11_Curves_GroupDropsEmptyLinesAndEndsOnTheLastPoint()
+    public void Curves_GroupDropsEmptyLinesAndEndsOnTheLastPoint()
     {
         var group = new BezierGroup();
         group.AddBezier(new Bezier(Vector3.one, Vector3.one));

@@ -1,4 +1,4 @@
-// J14 Effects: EffectManager places copies on the roles' anchors; EffectInfo shows, flies, follows, pauses, ends.
+// Effects: EffectManager places copies on the roles' anchors; EffectInfo shows, flies, follows, pauses, ends.
 using UnityEngine;
 using Xunit;
 
@@ -62,7 +62,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void J14_Effects_HitEffectShowsAtTargetHeadFollowsItThenGoes()
+    public void Effects_HitEffectShowsAtTargetHeadFollowsItThenGoes()
     {
         var (atk, def) = Fighters();
         def.FaceTo(-1);
@@ -91,7 +91,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void J14_Effects_FlyingEffectLeavesFromOffsetPausesAndEndsOnTarget()
+    public void Effects_FlyingEffectLeavesFromOffsetPausesAndEndsOnTarget()
     {
         var (atk, def) = Fighters();
         var fx = Effect("bolt", PlacePos.Body, EffectShowType.FlyLine);
@@ -121,7 +121,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void J14_Effects_PlayAtRidesTheBodyAndPausesWithTheRole()
+    public void Effects_PlayAtRidesTheBodyAndPausesWithTheRole()
     {
         var (atk, _) = Fighters();
         var root = new GameObject("buffs").transform;
@@ -146,7 +146,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void J14_Effects_MissingTargetEndsTheBatchAndInactiveRoleDropsTheCopy()
+    public void Effects_MissingTargetEndsTheBatchAndInactiveRoleDropsTheCopy()
     {
         var (atk, def) = Fighters();
         var slash = Effect("slash", PlacePos.Body, EffectShowType.FlyLine);
@@ -165,7 +165,7 @@ public class EffectTests : World
     }
 
     [Fact]
-    public void J14_EffectReference_MakesItsCopyAfterDelayOnTheForcedLayer()
+    public void EffectReference_MakesItsCopyAfterDelayOnTheForcedLayer()
     {
         var refer = new GameObject("glow");
         var rot = refer.AddComponent<EffectRandomRotation>();

@@ -1,4 +1,4 @@
-// J8 Frame animations: frames at fps, loop and repeat, reverse, last frame, callbacks, the shown sprite or text.
+// Frame animations: frames at fps, loop and repeat, reverse, last frame, callbacks, the shown sprite or text.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -39,7 +39,7 @@ public class FrameAnimationTests : World
     }
 
     [Fact]
-    public void J8_FrameAnimations_ImageShowsEachFrameAtFpsAndStopsOnTheLast()
+    public void FrameAnimations_ImageShowsEachFrameAtFpsAndStopsOnTheLast()
     {
         var anim = Make<ImageAnimation>();
         anim.image = anim.GetComponent<Image>();
@@ -56,7 +56,7 @@ public class FrameAnimationTests : World
     }
 
     [Fact]
-    public void J8_FrameAnimations_TextRepeatsOnceWithAnIntervalPerFrameThenLoops()
+    public void FrameAnimations_TextRepeatsOnceWithAnIntervalPerFrameThenLoops()
     {
         var anim = Make<TextAnimation>();
         anim.text = anim.GetComponent<TText>();
@@ -79,7 +79,7 @@ public class FrameAnimationTests : World
     }
 
     [Fact]
-    public void J8_FrameAnimations_ReverseCountsDownWrapsAndStopsOnFrameZero()
+    public void FrameAnimations_ReverseCountsDownWrapsAndStopsOnFrameZero()
     {
         var anim = Make<SpriteAnimation>();
         anim.image = anim.GetComponent<SpriteRenderer>();
@@ -96,7 +96,7 @@ public class FrameAnimationTests : World
     }
 
     [Fact]
-    public void J8_FrameAnimations_EmptyListWaitsForReloadAndStopOrShowFrameHoldAFrame()
+    public void FrameAnimations_EmptyListWaitsForReloadAndStopOrShowFrameHoldAFrame()
     {
         var anim = Make<TextAnimation>();
         anim.text = anim.GetComponent<TText>();

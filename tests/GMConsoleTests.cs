@@ -1,4 +1,4 @@
-// J5 GM console: a long press in the top-right corner opens it; its buttons and controls run Lua.
+// GM console: a long press in the top-right corner opens it; its buttons and controls run Lua.
 using SLua;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -42,7 +42,7 @@ public class GMConsoleTests : World
     }
 
     [Fact]
-    public void J5_GMConsole_LongPressOpensAndButtonsRunLua()
+    public void GMConsole_LongPressOpensAndButtonsRunLua()
     {
         Frames(1);
         Assert.False(canvas.activeSelf);
@@ -62,7 +62,7 @@ public class GMConsoleTests : World
 
     [Theory]
     [InlineData(1000, 1800, 0.5f)]
-    public void J5_GMConsole_ShortOrOffCornerPressStaysClosed(float x, float y, float seconds)
+    public void GMConsole_ShortCornerPressStaysClosed(float x, float y, float seconds)
     {
         Press(x, y, seconds);
         Frames(40);
@@ -71,22 +71,22 @@ public class GMConsoleTests : World
     }
 
     [Fact]
-    public void J5_GMConsole_ControlsSetThemselvesAsGlobalsAndRunLua()
+    public void GMConsole_ControlsSetThemselvesAsGlobalsAndRunLua()
     {
         var panel = new GameObject("Panel");
         panel.SetActive(false);
         panel.transform.SetParent(canvas.transform);
         var btn = Control<Button>("Btn", panel);
         btn.gameObject.AddComponent<GMPluginBtnAction>().lua = "clicked = true";
-        var input = gm.input.gameObject.AddComponent<GMPluginInputAction>();
-        input.lua = "typed = gm_plugin_input_herolv ~= nil";
+        var inputAction = gm.input.gameObject.AddComponent<GMPluginInputAction>();
+        inputAction.lua = "typed = gm_plugin_input_herolv ~= nil";
         var toggle = Control<Toggle>("Toggle", panel);
         toggle.gameObject.AddComponent<GMPluginToggleAction>().lua = "toggled = value";
         var drop = Control<Dropdown>("Drop", panel);
         drop.AddOptions(new System.Collections.Generic.List<string> { "a", "b" });
-        var dd = drop.gameObject.AddComponent<GMPluginDropdown>();
-        dd.luaInit = "inits = (inits or 0) + 1";
-        dd.lua = "picked = true";
+        var dropAction = drop.gameObject.AddComponent<GMPluginDropdown>();
+        dropAction.luaInit = "inits = (inits or 0) + 1";
+        dropAction.lua = "picked = true";
         panel.SetActive(true);
         Frames(1);
         gm.Show();

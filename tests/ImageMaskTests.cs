@@ -1,4 +1,4 @@
-// J20 Images, masks and grey: sprites by name, TPixelMask's shared materials, grey and outline, puzzle UVs, the guide mask.
+// Images, masks and grey: sprites by name, TPixelMask's shared materials, grey and outline, puzzle UVs, the guide mask.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -24,7 +24,7 @@ public class ImageMaskTests : World
     }
 
     [Fact]
-    public void J20_Images_SpriteLoadsByNameThenDeferredSizeAndPivotRun()
+    public void Images_SpriteLoadsByNameThenDeferredSizeAndPivotRun()
     {
         var hero = AtlasSprite("hero", 100, 50, new Vector2(0.25f, 0.5f));
         var img = Ui<TImage>(null);
@@ -42,7 +42,7 @@ public class ImageMaskTests : World
     }
 
     [Fact]
-    public void J20_TImage_RatioFitsBoxMissingAndNullStayHidden()
+    public void TImage_RatioFitsBoxMissingAndNullStayHidden()
     {
         AtlasSprite("wide", 200, 100, Vector2.zero);
         var img = Ui<TImage>(null);
@@ -62,7 +62,7 @@ public class ImageMaskTests : World
     }
 
     [Fact]
-    public void J20_PixelMask_ChildrenShareACountedMaterialFedWithRects()
+    public void PixelMask_ChildrenShareACountedMaterialFedWithRects()
     {
         var mask = Ui<TPixelMask>(null, 200, 100);
         mask.texture = new Texture2D(8, 8);
@@ -92,7 +92,7 @@ public class ImageMaskTests : World
     }
 
     [Fact]
-    public void J20_PixelMask_NestedRectsFadeKeywordGreyReRegistersAndRaycast()
+    public void PixelMask_NestedRectsFadeKeywordGreyReRegistersAndRaycast()
     {
         var outer = Ui<TPixelMask>(null, 200, 100);
         var inner = Ui<TPixelMask>(outer.transform);
@@ -118,7 +118,7 @@ public class ImageMaskTests : World
     }
 
     [Fact]
-    public void J20_Grey_PanelSwitchesMaterialsAndSelectablesOutlineRestores()
+    public void Grey_PanelSwitchesMaterialsAndSelectablesOutlineRestores()
     {
         var panel = new GameObject("panel", typeof(RectTransform));
         panel.SetActive(false);
@@ -154,7 +154,7 @@ public class ImageMaskTests : World
     }
 
     [Fact]
-    public void J20_Puzzle_PiecesGetSourceAndUvOffsets()
+    public void Puzzle_PiecesGetSourceAndUvOffsets()
     {
         var comp = Ui<PuzzleComponent>(null, 400, 200);
         comp.o_image = Ui<TImage>(comp.transform, 400, 200);
@@ -172,7 +172,7 @@ public class ImageMaskTests : World
     }
 
     [Fact]
-    public void J20_ScreenMask_ShowOpensHoleAtPointAndButtonFinishes()
+    public void ScreenMask_ShowOpensHoleAtPointAndButtonFinishes()
     {
         var canvas = new GameObject("canvas", typeof(RectTransform), typeof(Canvas));
         var go = new GameObject("guide", typeof(RectTransform));

@@ -1,4 +1,4 @@
-// J21 Input widgets: sliders moving their follow and mask, swipes, end of drag and touch moves.
+// Input widgets: sliders moving their follow and mask, swipes, end of drag and touch moves.
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -17,7 +17,7 @@ public class InputWidgetTests : World
     static PointerEventData At(float x, float y) => new PointerEventData(null) { position = new Vector2(x, y), delta = new Vector2(x, y) };
 
     [Fact]
-    public void J21_InputWidgets_FollowAndMaskMoveWithValue()
+    public void InputWidgets_FollowAndMaskMoveWithValue()
     {
         var slider = Ui<TSlider>(null, 400);
         slider.follow = Ui<RectTransform>(slider.transform, 10);
@@ -41,7 +41,7 @@ public class InputWidgetTests : World
     }
 
     [Fact]
-    public void J21_InputWidgets_SwipeEndDragAndTouchReachCallbacks()
+    public void InputWidgets_SwipeEndDragAndTouchReachCallbacks()
     {
         var swip = Ui<TSwipGraphic>(null, 100);
         Vector2 dir = Vector2.zero;
@@ -69,7 +69,7 @@ public class InputWidgetTests : World
     [Theory]
     [InlineData(10f, 191f, false)]
     [InlineData(0f, 193f, true)]
-    public void J21_Swipe_VerticalThresholdIsScreenHeightShare(float sensity, float drag, bool fires)
+    public void Swipe_VerticalThresholdIsScreenHeightShare(float sensity, float drag, bool fires)
     {
         var swip = Ui<TSwipGraphic>(null, 100);
         swip.direction = RectTransform.Axis.Vertical;

@@ -1,4 +1,4 @@
-// J22 Layout helpers: counted clones, the circle layout, the guide slides, card sides, followers and references.
+// Layout helpers: counted clones, the circle layout, the guide slides, card sides, followers and references.
 using UnityEngine;
 using Xunit;
 
@@ -29,7 +29,7 @@ public class LayoutHelperTests : World
     }
 
     [Fact]
-    public void J22_LayoutHelpers_ClonesArcSlidesCardAndFollowers()
+    public void LayoutHelpers_ClonesArcSlidesCardAndFollowers()
     {
         var list = new GameObject("list").AddComponent<VariedChildren>();
         var tmpl = Child(list.transform, "tmpl");
@@ -88,7 +88,7 @@ public class LayoutHelperTests : World
     }
 
     [Fact]
-    public void J22_GuidePlayer_PlayAgainRestartsTheDelay()
+    public void GuidePlayer_PlayAgainRestartsTheDelay()
     {
         var player = Player(false);
         player.Play();
@@ -101,7 +101,7 @@ public class LayoutHelperTests : World
     }
 
     [Fact]
-    public void J22_Refer_MapFollowsNewMonosAndDestroyFreesThem()
+    public void Refer_MapFollowsNewMonosAndDestroyFreesThem()
     {
         var sloth = new GameObject("s").AddComponent<SlothComponent>();
         GameObject a = Child(null, "a"), b = Child(null, "b");

@@ -1,4 +1,4 @@
-// J6 Lua bindings: LuaSvr registers the Lua_* wrappers; Lua calls, reads and sets through them.
+// Lua bindings: LuaSvr registers the Lua_* wrappers; Lua calls, reads and sets through them.
 using SLua;
 using UnityEngine;
 using Xunit;
@@ -19,7 +19,7 @@ public class LuaBindingTests : World
     }
 
     [Fact]
-    public void J6_LuaBindings_LuaCallsSetsAndCallsBack()
+    public void LuaBindings_LuaCallsSetsAndCallsBack()
     {
         var decoder = EmojiDecoder.instance;
         lua["hit"] = new GameObject("hit").AddComponent<EffectInfo>();
@@ -54,7 +54,7 @@ public class LuaBindingTests : World
     [InlineData("bm:AddUpdateAction(5)", "arg 2: Action`1 expected, got number")]
     [InlineData("EffectManager.Instance:PlayEffects({ 1 }, role, role)", "arg 2[1]: EffectInfo expected")]
     [InlineData("EffectManager.Instance = 5", "cannot set Instance on EffectManager")]
-    public void J6_LuaBindings_WrongArgumentsAndExceptionsArePcallErrors(string call, string message)
+    public void LuaBindings_WrongArgumentsAndExceptionsArePcallErrors(string call, string message)
     {
         lua.doString("ok, msg = pcall(function() " + call + " end)");
         Assert.Equal(false, lua["ok"]);
@@ -63,7 +63,7 @@ public class LuaBindingTests : World
     }
 
     [Fact]
-    public void J6_LuaBindings_DelegatePropertyAssignsAddsAndRemoves()
+    public void LuaBindings_DelegatePropertyAssignsAddsAndRemoves()
     {
         lua.doString(@"
             log = ''

@@ -1,4 +1,4 @@
-// J4 Lua debugger: a TCP client on 127.0.0.1:13214 runs Lua, gets prints and errors, and trades packets.
+// Lua debugger: a TCP client on 127.0.0.1:13214 runs Lua, gets prints and errors, and trades packets.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -68,7 +68,7 @@ public class LuaDebuggerTests : World
     }
 
     [Fact]
-    public void J4_LuaDebugger_RunsClientLuaAndTradesPackets()
+    public void LuaDebugger_RunsClientLuaAndTradesPackets()
     {
         using var c = Connect();
         Send(c, 99, "x = 6 * 7 print('x is ' .. x)");
@@ -90,7 +90,7 @@ public class LuaDebuggerTests : World
     }
 
     [Fact]
-    public void J4_LuaDebugger_ErrorsComeBackAndOtherPacketsGoToMsgIn()
+    public void LuaDebugger_ErrorsComeBackAndOtherPacketsGoToMsgIn()
     {
         var got = new List<string>();
         SLuaBreakPoint.instance.msgIn = p => got.Add(p.Type + ":" + p.ReadString());
@@ -104,7 +104,7 @@ public class LuaDebuggerTests : World
     }
 
     [Fact]
-    public void J4_LuaDebugger_NextClientTakesOverWhenTheFirstLeaves()
+    public void LuaDebugger_NextClientTakesOverWhenTheFirstLeaves()
     {
         var first = Connect();
         Send(first, 99, "print('one')");

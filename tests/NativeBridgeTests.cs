@@ -1,4 +1,4 @@
-// J3 Native bridge: NativeExtension's static entry points, the plugin's Lua callbacks and the device stand-in.
+// Native bridge: NativeExtension's static entry points, the plugin's Lua callbacks and the device stand-in.
 using System;
 using System.Globalization;
 using com.ixvevia.ane;
@@ -9,7 +9,7 @@ using Xunit;
 public class NativeBridgeTests : World
 {
     [Fact]
-    public void J3_NativeBridge_PersistentReceiverValuesAndLuaLoginLogout()
+    public void NativeBridge_PersistentReceiverValuesAndLuaLoginLogout()
     {
         new LuaSvr().BlockInit();
         var lua = LuaState.main;
@@ -32,7 +32,7 @@ public class NativeBridgeTests : World
     }
 
     [Fact]
-    public void J3_DeviceCalls_ReachTheDeviceWithTheirArguments()
+    public void DeviceCalls_ReachTheDeviceWithTheirArguments()
     {
         var culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
@@ -55,7 +55,7 @@ public class NativeBridgeTests : World
     }
 
     [Fact]
-    public void J3_PlayMovie_PausesAudioUntilTheEndReportRunsInALaterUpdate()
+    public void PlayMovie_PausesAudioUntilTheEndReportRunsInALaterUpdate()
     {
         NativeExtension.TryCall("PlayMovie", "intro.mp4", true, false);
         Assert.True(AudioListener.pause);
@@ -67,15 +67,15 @@ public class NativeBridgeTests : World
         Assert.False(AudioListener.pause);
     }
 
-    class MovieListener : NativeExtensionBase
+    class CallbackReporter : NativeExtensionBase
     {
         public void Report(Action action) => addCallbackFunc(action);
     }
 
     [Fact]
-    public void J3_NativeCallbacks_QueuedFromOtherThreadsWhileUpdateDrainsAllRun()
+    public void NativeCallbacks_QueuedFromOtherThreadsWhileUpdateDrainsAllRun()
     {
-        var ext = new GameObject("ext").AddComponent<MovieListener>();
+        var ext = new GameObject("ext").AddComponent<CallbackReporter>();
         Frames(1);
         int ran = 0;
         var start = new System.Threading.Barrier(3);

@@ -1,4 +1,4 @@
-// J24 Pools: EasyObjectPool, SuperObjectPool (SinglePool), ListPool and ObjectPool handing objects out and back.
+// Pools: EasyObjectPool, SuperObjectPool (SinglePool), ListPool and ObjectPool handing objects out and back.
 using System.Collections.Generic;
 using Xunit;
 
@@ -9,7 +9,7 @@ public class PoolTests : World
     }
 
     [Fact]
-    public void J24_Pools_ReuseObjectsClearEachOnceAndHandBackEmptyLists()
+    public void Pools_ReuseObjectsClearEachOnceAndHandBackEmptyLists()
     {
         var cleared = new List<object>();
         var easy = new EasyObjectPool<Thing>(() => new Thing(), cleared.Add);

@@ -1,4 +1,4 @@
-// J17 Recycling list: a TList (or TCircleList) with a row prefab under it, data added and laid out, pointer events.
+// Recycling list: a TList (or TCircleList) with a row prefab under it, data added and laid out, pointer events.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -57,7 +57,7 @@ public class RecyclingListTests : World
     }
 
     [Fact]
-    public void J17_RecyclingList_OnlyRowsInViewGetPooledItemsAndClicksSelect()
+    public void RecyclingList_OnlyRowsInViewGetPooledItemsAndClicksSelect()
     {
         var list = Filled(MakeList<TList>(), 10);
         var selected = new List<int>();
@@ -77,7 +77,7 @@ public class RecyclingListTests : World
     }
 
     [Fact]
-    public void J17_Sorting_ByScoreThenIdInBatchAndInserts()
+    public void Sorting_ByScoreThenIdInBatchAndInserts()
     {
         var list = MakeList<TList>();
         list.AddData(3, 5);
@@ -93,7 +93,7 @@ public class RecyclingListTests : World
     }
 
     [Fact]
-    public void J17_Selection_MovesToNextThenPreviousOnRemovalAndCanBeVetoed()
+    public void Selection_MovesToNextThenPreviousOnRemovalAndCanBeVetoed()
     {
         var list = Filled(MakeList<TList>(), 3);
         Assert.Equal(0, list.selectId);
@@ -112,7 +112,7 @@ public class RecyclingListTests : World
     }
 
     [Fact]
-    public void J17_Scroller_DragPastTopResistsAndBouncesFlingStopsAtBottom()
+    public void Scroller_DragPastTopResistsAndBouncesFlingStopsAtBottom()
     {
         var list = Filled(MakeList<TList>(), 10);
         Drag(list, 0, -30, -60);
@@ -127,7 +127,7 @@ public class RecyclingListTests : World
     }
 
     [Fact]
-    public void J17_PullToRefresh_ShowsLoadingCallsHandlerAndHoldsUntilFinished()
+    public void PullToRefresh_ShowsLoadingCallsHandlerAndHoldsUntilFinished()
     {
         var list = Filled(MakeList<TList>(), 10);
         list.topLoading = new GameObject("loading");
@@ -148,7 +148,7 @@ public class RecyclingListTests : World
     }
 
     [Fact]
-    public void J17_StagedIntro_HoldsRenderingThenShowsRowsOneByOne()
+    public void StagedIntro_HoldsRenderingThenShowsRowsOneByOne()
     {
         var list = MakeList<TList>();
         list.itemPrefab.totalDuration = 0.5f;
@@ -176,7 +176,7 @@ public class RecyclingListTests : World
     }
 
     [Fact]
-    public void J17_CircleList_LaysRowsOnAnArcAroundTheMiddle()
+    public void CircleList_LaysRowsOnAnArcAroundTheMiddle()
     {
         var list = (TCircleList)Filled(MakeList<TCircleList>(0, 100, 100), 4);
         float X(int id) => ((RectTransform)list.GetItemWithId(id).transform).anchoredPosition.x;

@@ -1,4 +1,4 @@
-// J23 Render settings: global fog, LOD switching, UV scrolling, light direction and the fps label.
+// Render settings: global fog, LOD switching, UV scrolling, light direction and the fps label.
 using UnityEngine;
 using Xunit;
 
@@ -16,7 +16,7 @@ public class RenderSettingTests : World
     }
 
     [Fact]
-    public void J23_RenderSettings_FogLodUvLightAndFps()
+    public void RenderSettings_FogLodUvLightAndFps()
     {
         var fog = new GameObject("fog").AddComponent<MapFogRender>();
         fog.entitys = new[] { new MapFogRender.FogEntity(), new MapFogRender.FogEntity { start = 10, end = 50, color = Color.black } };
@@ -49,7 +49,7 @@ public class RenderSettingTests : World
     }
 
     [Fact]
-    public void J23_Lod_EqualAndLessKeepToTheirLevelAndUserHiddenStaysHidden()
+    public void Lod_EqualAndLessKeepToTheirLevelAndUserHiddenStaysHidden()
     {
         LODCtrl.SetLODLevel(LODLevel.Middle);
         var equal = Lod<LODCtrl>(LODCtrlType.Equal, LODLevel.Middle).gameObject;

@@ -1,4 +1,4 @@
-// J2 Script utilities: LuaHelper's static calls as Lua makes them, and QuickAcessUtils' folder rules.
+// Script utilities: LuaHelper's static calls as Lua makes them, and QuickAcessUtils' folder rules.
 using System.IO;
 using SLua;
 using UnityEngine;
@@ -15,7 +15,7 @@ public class ScriptUtilityTests : World
     }
 
     [Fact]
-    public void J2_ScriptUtilities_LuaEscAndEnterListenersFollowInputAndUpdateListenerTicks()
+    public void ScriptUtilities_LuaEscAndEnterListenersFollowInputAndUpdateListenerTicks()
     {
         var es = new GameObject("EventSystem").AddComponent<EventSystem>();
         new LuaSvr().BlockInit();
@@ -44,7 +44,7 @@ public class ScriptUtilityTests : World
     }
 
     [Fact]
-    public void J2_Folders_CheckEmptiesCopyRecursesDeleteReports()
+    public void Folders_CheckEmptiesCopyRecursesDeleteReports()
     {
         string src = LuaHelper.PathCombine(persistent, "a\\b"), dst = LuaHelper.PathCombine(persistent, "c");
         Assert.EndsWith("/a/b", src);
@@ -65,7 +65,7 @@ public class ScriptUtilityTests : World
     }
 
     [Fact]
-    public void J2_Values_BitsBase64UrlClipboardAndConfigs()
+    public void Values_BitsBase64UrlClipboardAndConfigs()
     {
         Assert.Equal(-4, LuaHelper.BitSHR(-8, 1));
         Assert.Equal(12, LuaHelper.BitSHL(3, 2));
@@ -82,7 +82,7 @@ public class ScriptUtilityTests : World
     }
 
     [Fact]
-    public void J2_SetLayerCoversTheTreeAndReStartReloadsWithFreshSingletons()
+    public void SetLayerCoversTheTreeAndReStartReloadsWithFreshSingletons()
     {
         var root = new GameObject("root");
         var mid = new GameObject("mid");

@@ -1,4 +1,4 @@
-// J16 Skill timeline tool: ExportSkill plays a skill timeline on two roles and a camera, pauses on hits, exports Lua.
+// Skill timeline tool: ExportSkill plays a skill timeline on two roles and a camera, pauses on hits, exports Lua.
 using System;
 using System.IO;
 using UnityEngine;
@@ -67,7 +67,7 @@ public class SkillTimelineTests : World
     }
 
     [Fact]
-    public void J16_SkillTimeline_ClipsDriveRolesCameraAndEffects()
+    public void SkillTimeline_ClipsDriveRolesCameraAndEffects()
     {
         Build();
         Frames(9);
@@ -91,7 +91,7 @@ public class SkillTimelineTests : World
     }
 
     [Fact]
-    public void J16_SkillTimeline_TimeScaleClipPausesThenButtonExportsEveryClip()
+    public void SkillTimeline_TimeScaleClipPausesThenButtonExportsEveryClip()
     {
         Build();
         Frames(28);

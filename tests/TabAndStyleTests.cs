@@ -1,4 +1,4 @@
-// J18 Tabs and text styles: a TabGroup over TButton/TabBtn children, a TTextStyleManager with styles and colours.
+// Tabs and text styles: a TabGroup over TButton/TabBtn children, a TTextStyleManager with styles and colours.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -72,7 +72,7 @@ public class TabAndStyleTests : World
     void Click(int tab) => tabs[tab].GetComponent<TButton>().OnPointerClick(new PointerEventData(EventSystem.current));
 
     [Fact]
-    public void J18_Tabs_ClickedTabIsSelectedDisabledStyledAndShowsItsPage()
+    public void Tabs_ClickedTabIsSelectedDisabledStyledAndShowsItsPage()
     {
         var group = MakeTabs();
         Click(2);
@@ -90,7 +90,7 @@ public class TabAndStyleTests : World
     }
 
     [Fact]
-    public void J18_Tabs_VetoSelectedTabAndOutOfRangeIndexKeepSelection()
+    public void Tabs_VetoSelectedTabAndOutOfRangeIndexKeepSelection()
     {
         var group = MakeTabs();
         group.preCheckEvent = i => i != 2;
@@ -109,7 +109,7 @@ public class TabAndStyleTests : World
     }
 
     [Fact]
-    public void J18_TextStyles_CopyOntoTheTextAndBadIdsLeaveItAsItIs()
+    public void TextStyles_CopyOntoTheTextAndBadIdsLeaveItAsItIs()
     {
         var text = new GameObject("t").AddComponent<TText>();
         text.fontSize = 30;

@@ -1,4 +1,4 @@
-// J19 Text effects: the typewriter, the version label, emoji escapes and text measuring.
+// Text effects: the typewriter, the version label, emoji escapes and text measuring.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -18,7 +18,7 @@ public class TextEffectTests : World
     }
 
     [Fact]
-    public void J19_TextEffects_TypewriterTypesAtItsRateWithoutCuttingTags()
+    public void TextEffects_TypewriterTypesAtItsRateWithoutCuttingTags()
     {
         var effect = Typewriter("ab<color=#f00>cd</color>e", 8, out var label);
         int finished = 0;
@@ -45,7 +45,7 @@ public class TextEffectTests : World
     }
 
     [Fact]
-    public void J19_TextEffects_FinishSpeedsUpOnlyMidRunAndPlainTextTypesTags()
+    public void TextEffects_FinishSpeedsUpOnlyMidRunAndPlainTextTypesTags()
     {
         var effect = Typewriter("<b>cdefghijklmnopqrst", 2, out var label);
         label.supportRichText = false;
@@ -69,7 +69,7 @@ public class TextEffectTests : World
     }
 
     [Fact]
-    public void J19_TextEffects_VersionLabelAddsTheBuildNumber()
+    public void TextEffects_VersionLabelAddsTheBuildNumber()
     {
         TText Label()
         {
@@ -94,14 +94,14 @@ public class TextEffectTests : World
     [InlineData("\U0001F468\u200D\U0001F469\u200D\U0001F467", "[e:1f468-200d-1f469-200d-1f467]")]
     [InlineData("\U0001F1E8\U0001F1F3\U0001F1EF\U0001F1F5", "[e:1f1e8-1f1f3][e:1f1ef-1f1f5]")]
     [InlineData("plain", "plain")]
-    public void J19_TextEffects_EmojiSequencesBecomeOneEscapeEach(string text, string encoded)
+    public void TextEffects_EmojiSequencesBecomeOneEscapeEach(string text, string encoded)
     {
         Assert.Equal(encoded, EmojiDecoder.instance.EncodeEmoji(text));
         Assert.Equal(text != encoded, EmojiDecoder.ContainsEmoji(text));
     }
 
     [Fact]
-    public void J19_TextEffects_RichTextMeasuresWrappedTextAndEmojiAsSquares()
+    public void TextEffects_RichTextMeasuresWrappedTextAndEmojiAsSquares()
     {
         var text = new GameObject("rich").AddComponent<EmojiRichText>();
         text.fontSize = 20;

@@ -1,4 +1,4 @@
-// J7 Tweens: TTweenAnimation's timing (delay, reverse, ping-pong, loop, repeat, exact end) and what each kind moves.
+// Tweens: TTweenAnimation's timing (delay, reverse, ping-pong, loop, repeat, exact end) and what each kind moves.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -31,7 +31,7 @@ public class TweenTests : World
     static void Near(float expected, float actual, int digits = 3) => Assert.Equal(expected, actual, digits);
 
     [Fact]
-    public void J7_Tweens_AlphaFollowsTheCurveAfterTheDelayAndEndsExact()
+    public void Tweens_AlphaFollowsTheCurveAfterTheDelayAndEndsExact()
     {
         var image = new GameObject("img", typeof(RectTransform)).AddComponent<Image>();
         var fade = image.gameObject.AddComponent<AlphaAnimation>();
