@@ -59,7 +59,7 @@ public class TList : TScroller {
     /// </summary>
     internal bool shouldRender = true;
     private TListItem CreateFunc () {
-        GameObject item = Instantiate(itemPrefab.gameObject) as GameObject;
+        GameObject item = Instantiate(itemPrefab.gameObject);
         item.SetActive(true);
         item.transform.SetParent(transform, false);
         TListItem litem = item.GetComponent<TListItem>();
@@ -281,11 +281,11 @@ public class TList : TScroller {
                 TListDataItem data = this.CreateItem(id, score, size);
                 datasMap.Add(id, data);
 
-                int tmp = this.InsertDataToList(data);
-                this.HandleChangeData(tmp, datas.Count, true);
-                if (isAutoScrollBottom == true && tmp == datas.Count - 1) {
+                int insertIndex = this.InsertDataToList(data);
+                this.HandleChangeData(insertIndex, datas.Count, true);
+                if (isAutoScrollBottom == true && insertIndex == datas.Count - 1) {
                     ScrollToBottom(true, autoTime);
-                } else if (tmp == 0) {
+                } else if (insertIndex == 0) {
                     // A row inserted at the top pushes content down; moving currentPos by its size
                     // keeps the rows in view from jumping.
                     currentPos = currentPos - size;
@@ -410,10 +410,10 @@ public class TList : TScroller {
             if (itemX == 0) {
                 datas[i].pos = gap / 2;
             } else {
-                int besidesX = (itemX - 1) * col;
+                int prevRowFirst = (itemX - 1) * col;
                 // A row starts after the first cell of the previous row, so each row's height is
                 // that first cell's size.
-                datas[i].pos = datas[besidesX].pos + datas[besidesX].size + gap;
+                datas[i].pos = datas[prevRowFirst].pos + datas[prevRowFirst].size + gap;
             }
             // With colSize 300 and colGap 15, column 1 starts at 1*315 + 7.5 = 322.5.
             datas[i].inversePos = itemY * (colSize + colGap ) + colGap / 2;
@@ -533,9 +533,9 @@ public class TList : TScroller {
         }
         return -1;
     }
-    public bool ItemIsActive(int idx) {
+    public bool ItemIsActive(int id) {
         for (int i = 0; i < datas.Count; i++) {
-            if (datas[i].id == idx) {
+            if (datas[i].id == id) {
                 if (datas[i].item != null) return true;
                 else    break;
             }
@@ -636,10 +636,10 @@ public class TListDataItem {
         // currentPos is 0 at the top and negative when scrolled down, so shouldPos is the row's
         // offset from the mask's top edge.
         shouldPos = parent.currentPos + showPos;
-        bool tmp = JudgeShouldShow(shouldPos);
+        bool shouldShow = JudgeShouldShow(shouldPos);
 
         bool isCreate = false;
-        if (item == null && tmp) {
+        if (item == null && shouldShow) {
             item = parent.prefabPool.Get();
             if ( null != item) {
                 item.gameObject.SetActive(true);
@@ -655,7 +655,7 @@ public class TListDataItem {
                 rt = item.transform as RectTransform;
                 isCreate = true;
             }
-        } else if (item != null && !tmp) {
+        } else if (item != null && !shouldShow) {
             item.gameObject.SetActive(false);
             // A row leaving the view returns its item to the pool and drops its reference before
             // the recycle callback's id is reused elsewhere.
@@ -665,7 +665,7 @@ public class TListDataItem {
             }
             item = null;
         }
-        if (tmp) {
+        if (shouldShow) {
             UpdateAnchoredPosition();
         } 
         return isCreate;

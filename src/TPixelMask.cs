@@ -51,19 +51,19 @@ public class TPixelMask : TRawImage, ICanvasRaycastFilter
     {
         rectTransform.GetWorldCorners(buffer);
 
-        var v2 = new Rect(buffer[0].x, buffer[0].y, buffer[2].x - buffer[0].x, buffer[2].y - buffer[0].y);
+        var rect = new Rect(buffer[0].x, buffer[0].y, buffer[2].x - buffer[0].x, buffer[2].y - buffer[0].y);
 
         if (ctrl.mask != null)
         {
             var parentRect = ctrl.mask.GetRect();
 
-            v2.xMin = Mathf.Max(parentRect.xMin, v2.xMin);
-            v2.xMax = Mathf.Min(parentRect.xMax, v2.xMax);
-            v2.yMin = Mathf.Max(parentRect.yMin, v2.yMin);
-            v2.yMax = Mathf.Min(parentRect.yMax, v2.yMax);
+            rect.xMin = Mathf.Max(parentRect.xMin, rect.xMin);
+            rect.xMax = Mathf.Min(parentRect.xMax, rect.xMax);
+            rect.yMin = Mathf.Max(parentRect.yMin, rect.yMin);
+            rect.yMax = Mathf.Min(parentRect.yMax, rect.yMax);
         }
 
-        return v2;
+        return rect;
     }
 
     /// <summary>
@@ -145,17 +145,17 @@ public class TPixelMask : TRawImage, ICanvasRaycastFilter
     /// </summary>
     void UpdateRect()
     {
-        Rect v2 = Rect.MinMaxRect(-10000000.0f, -10000000.0f, 10000000.0f, 10000000.0f);
+        Rect worldRect = Rect.MinMaxRect(-10000000.0f, -10000000.0f, 10000000.0f, 10000000.0f);
         if (ctrl.mask != null)
         {
-            v2 = ctrl.mask.GetRect();
+            worldRect = ctrl.mask.GetRect();
         }
 
-        var v1 = new Vector4(v2.xMin, v2.yMin, v2.width, v2.height);
+        var worldRectVector = new Vector4(worldRect.xMin, worldRect.yMin, worldRect.width, worldRect.height);
 
         var rect = rectTransform.rect;
 
-        var v3 = new Vector4(rect.xMin, rect.yMin, rect.width, rect.height);
+        var innerRectVector = new Vector4(rect.xMin, rect.yMin, rect.width, rect.height);
 
         foreach (var item in managedMaterials)
         {
@@ -164,8 +164,8 @@ public class TPixelMask : TRawImage, ICanvasRaycastFilter
                 // This runs every LateUpdate for every registered material, so moves of the mask
                 // or its ancestors are applied without extra notification.
                 item.Value.mat.SetMatrix("_clipMatrix", transform.worldToLocalMatrix);
-                item.Value.mat.SetVector(ShaderNameIDCache.GetID("_WorldRect"), v1);
-                item.Value.mat.SetVector(ShaderNameIDCache.GetID("_InnerRect"), v3);
+                item.Value.mat.SetVector(ShaderNameIDCache.GetID("_WorldRect"), worldRectVector);
+                item.Value.mat.SetVector(ShaderNameIDCache.GetID("_InnerRect"), innerRectVector);
                 item.Value.mat.SetVector(ShaderNameIDCache.GetID("_Fade"), fade);
                 item.Value.mat.SetVector(ShaderNameIDCache.GetID("_FadePower"), fadePower);
             }

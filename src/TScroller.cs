@@ -139,27 +139,27 @@ public class TScroller : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
         if (isTopLoading) {
             return;
         }
-        float flag;
-        Vector2 preStartPos = ScreenToLocal(eventData);
-        Vector2 dis = preStartPos - dragStartPos;
+        float scrollDelta;
+        Vector2 pointerPos = ScreenToLocal(eventData);
+        Vector2 dis = pointerPos - dragStartPos;
         // Speed is smoothed with 30% weight to each new sample so one jittery frame doesn't drive
         // the fling.
         float curSpeed = GetVectorSize(dis) / Time.deltaTime;  
         curSpeed = Mathf.Abs(curSpeed);                    
         speed = Mathf.Lerp(speed, curSpeed, 0.3f);
-        dragStartPos = preStartPos;
+        dragStartPos = pointerPos;
 
-        flag = -GetVectorSize(dis) * GetFlag() ;
-        if (flag == 0) {
+        scrollDelta = -GetVectorSize(dis) * GetFlag() ;
+        if (scrollDelta == 0) {
             dir = 0;
         } else {
-            dir = flag / Mathf.Abs(flag);
+            dir = scrollDelta / Mathf.Abs(scrollDelta);
         }
 
         float m = 0;
-        if (currentPos > 0 && flag > 0) {
+        if (currentPos > 0 && scrollDelta > 0) {
             m = Mathf.Abs(currentPos);
-        } else if (-currentPos > addMaskSize && flag < 0) {
+        } else if (-currentPos > addMaskSize && scrollDelta < 0) {
             m = -currentPos - addMaskSize;
         }
         // m is how far past an end the drag is, capped at tweenSize, which is 20% of the mask.
@@ -176,7 +176,7 @@ public class TScroller : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
         if (currentPos >= tweenSize * 0.5f && topLoading != null) {
             topLoading.gameObject.SetActive(true);
         }
-        currentPos = currentPos + flag * dragSpeed * per;
+        currentPos = currentPos + scrollDelta * dragSpeed * per;
         this.UpdateCurrentPos();
     }
     public virtual void OnEndDrag (PointerEventData eventData){
@@ -267,10 +267,10 @@ public class TScroller : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
                     isAcc = false;
                 }
                 currentPos = currentPos + speed * Time.deltaTime * dir;
-                float tmp = Mathf.Clamp(currentPos, Mathf.Min(0, -addMaskSize), 0);
+                float clamped = Mathf.Clamp(currentPos, Mathf.Min(0, -addMaskSize), 0);
                 // A fling hitting an end stops there instead of overshooting; only drags bounce.
-                if (currentPos != tmp) {
-                    currentPos = tmp;
+                if (currentPos != clamped) {
+                    currentPos = clamped;
                     isAcc = false;
                 }
                 this.UpdateCurrentPos();

@@ -24,16 +24,16 @@ public class TSwipGraphic : TEmptyGraphic,
 
 	public void OnEndDrag(PointerEventData eventData) {
 		// The threshold is measured along the listened axis in screen pixels.
-		float a = Screen.width;
+		float screenSize = Screen.width;
 		if (direction == RectTransform.Axis.Vertical) {
-			a = Screen.height;
+			screenSize = Screen.height;
 		}
 
 		if (sensity <= 0) {
 			sensity = 10;
 		}
 		// Example: a 1080-wide screen with sensity 10 needs a drag longer than 108 pixels.
-		float dis = a / sensity;
+		float dis = screenSize / sensity;
 		Vector2 dir = eventData.position;
 		float delta = dir.x - lastPos.x;
 		if (direction == RectTransform.Axis.Vertical) {

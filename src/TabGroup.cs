@@ -87,16 +87,16 @@ public class TabGroup : MonoBehaviour
                 // Old listeners are cleared so ReInit does not stack duplicate click handlers.
                 com.onClick.RemoveAllListeners();
 
-                int _i = childRefs.Count;
+                int tabIndex = childRefs.Count;
                 com.onClick.AddListener(
                     () =>
                     {
                         // preCheckEvent can veto a tab switch.
-                        if (preCheckEvent!=null && !preCheckEvent(_i))
+                        if (preCheckEvent!=null && !preCheckEvent(tabIndex))
                         {
                             return;
                         }
-                        curIdx = _i;
+                        curIdx = tabIndex;
                     }
                 );
             }

@@ -24,7 +24,6 @@ public class TimelineEffectTrack : TrackAsset {
             role = skill.atk;
         }
         if (null != role) {
-            var       anim      = role.GetComponentInChildren<Animation>();
             var       clips     = this.GetClips();
             foreach (var item in clips) {
                 TimelineEffectAsset ani = item.asset as TimelineEffectAsset;

@@ -22,10 +22,10 @@ public class TimelineMotionBlurAsset : TimelineActionBase
     public override Playable CreatePlayable(PlayableGraph graph, GameObject go)
     {
         actionName = "motion_blur";
-        var playable = new TimelineMotionBlurBehaviour();
-        playable.value = value;
-        playable.blur = blur;
-        return ScriptPlayable<TimelineMotionBlurBehaviour>.Create(graph, playable);
+        var behaviour = new TimelineMotionBlurBehaviour();
+        behaviour.value = value;
+        behaviour.blur = blur;
+        return ScriptPlayable<TimelineMotionBlurBehaviour>.Create(graph, behaviour);
     }
 
     /// <summary>

@@ -11,7 +11,6 @@ public class TimelineMotionBlurTrack : TrackAsset
     /// </summary>
     public override Playable CreateTrackMixer(PlayableGraph graph, GameObject go, int inputCount)
     {
-        var director = go.GetComponent<PlayableDirector>();
         var timelineSystem = go.GetComponentInParent<ExportSkill>();
 
         var mix = ScriptPlayable<TimelineMotionBlurBehaviour>.Create(graph, inputCount);

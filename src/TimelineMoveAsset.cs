@@ -36,18 +36,18 @@ public class TimelineMoveAsset : TimelineActionBase
     public override Playable CreatePlayable(PlayableGraph graph, GameObject go)
     {
         actionName = "move";
-        var playable = new TimelineMoveBehaviour();
-        playable.defRole = defRole;
-        playable.atkRole = atkRole;
-        playable.camera = camera;
-        playable.mode = mode;
-        playable.starPos = starPos;
-        playable.endPos = endPos;
-        playable.curve = curve;
-        playable.ignoreBlock = ignoreBlock;
-        playable.moveToTarget = moveToTarget;
-        playable.distance = distance;
-        return ScriptPlayable<TimelineMoveBehaviour>.Create(graph,playable);
+        var behaviour = new TimelineMoveBehaviour();
+        behaviour.defRole = defRole;
+        behaviour.atkRole = atkRole;
+        behaviour.camera = camera;
+        behaviour.mode = mode;
+        behaviour.starPos = starPos;
+        behaviour.endPos = endPos;
+        behaviour.curve = curve;
+        behaviour.ignoreBlock = ignoreBlock;
+        behaviour.moveToTarget = moveToTarget;
+        behaviour.distance = distance;
+        return ScriptPlayable<TimelineMoveBehaviour>.Create(graph,behaviour);
     }
 
     /// <summary>

@@ -40,7 +40,7 @@ public class TimelineMoveBehaviour : PlayableBehaviour
     /// </summary>
     public override void OnBehaviourPause(Playable playable, FrameData info)
     {
-        if (!!!Application.isPlaying || null == atkRole) { return; }
+        if (!Application.isPlaying || null == atkRole) { return; }
         if (curve == null || cur <= 0) { return; }
         cur = curve.Evaluate(1);
         move(cur);
@@ -50,7 +50,7 @@ public class TimelineMoveBehaviour : PlayableBehaviour
 
     public override void ProcessFrame(Playable playable, FrameData info, object playerData)
     {
-        if (!!!Application.isPlaying || null == atkRole) { return; }
+        if (!Application.isPlaying || null == atkRole) { return; }
         if (curve == null) { return; }
         // Normalised clip time from 0 to 1 drives the curve.
         cur = curve.Evaluate((float)(playable.GetTime() / playable.GetDuration()));
@@ -69,9 +69,8 @@ public class TimelineMoveBehaviour : PlayableBehaviour
         
         // lastDeltaPosition starts at zero, so the first frame moves by the whole offset at the
         // current curve value.
-        var tmp = pos - lastDeltaPosition;
+        var delta = pos - lastDeltaPosition;
         lastDeltaPosition = pos;
-        var delta = tmp;
 
         if (mode == 0)
         {

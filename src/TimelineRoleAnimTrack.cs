@@ -34,7 +34,6 @@ public class TimelineRoleAnimTrack : TrackAsset {
                     ani.defRole = skill.def;
                     //如果没有设置skill名,取animator的第1个参数名
                     if (ani.skillName == null) {
-                        var names = new string[anim.parameterCount];
                         var pars  = anim.parameters;
                         foreach (var par in pars) {
                             ani.skillName = par.name;

@@ -23,12 +23,12 @@ public class TimelineShakeAsset : TimelineActionBase
     public override Playable CreatePlayable(PlayableGraph graph, GameObject go)
     {
         actionName = "shake";
-        var playable = new TimelineShakeBehaviour();
-        playable.value = value;
-        playable.shakeAnim = shakeAnim;
-        playable.lineAnim = lineAnim;
-        playable.mode = mode;
-        return ScriptPlayable<TimelineShakeBehaviour>.Create(graph, playable);
+        var behaviour = new TimelineShakeBehaviour();
+        behaviour.value = value;
+        behaviour.shakeAnim = shakeAnim;
+        behaviour.lineAnim = lineAnim;
+        behaviour.mode = mode;
+        return ScriptPlayable<TimelineShakeBehaviour>.Create(graph, behaviour);
     }
 
     /// <summary>

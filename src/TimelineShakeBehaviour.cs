@@ -13,7 +13,7 @@ public class TimelineShakeBehaviour : PlayableBehaviour
 
     public override void OnBehaviourPlay(Playable playable, FrameData info)
     {
-        if (!!!Application.isPlaying) { return; }
+        if (!Application.isPlaying) { return; }
         if (null != shakeAnim)
         {
             // Mode 0 is a light shake; mode 1 is a stronger shake plus a line animation that
@@ -44,7 +44,7 @@ public class TimelineShakeBehaviour : PlayableBehaviour
     /// </summary>
     public override void OnBehaviourPause(Playable playable, FrameData info)
     {
-        if (!!!Application.isPlaying) { return; }
+        if (!Application.isPlaying) { return; }
         if (null != shakeAnim)
         {
             shakeAnim.Stop();

@@ -12,7 +12,6 @@ public class TimelineShakeTrack : TrackAsset
     /// </summary>
     public override Playable CreateTrackMixer(PlayableGraph graph, GameObject go, int inputCount)
     {
-        var director = go.GetComponent<PlayableDirector>();
         var timelineSystem = go.GetComponentInParent<ExportSkill>();
         var mix = ScriptPlayable<TimelineShakeBehaviour>.Create(graph, inputCount);
 

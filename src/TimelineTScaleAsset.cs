@@ -14,8 +14,7 @@ public class TimelineTScaleAsset : TimelineActionBase
     public override Playable CreatePlayable(PlayableGraph graph, GameObject go)
     {
         actionName = "time_scale";
-        var playable = new TimelineTScaleBehaviour();
-        return ScriptPlayable<TimelineTScaleBehaviour>.Create(graph, playable);
+        return ScriptPlayable<TimelineTScaleBehaviour>.Create(graph, new TimelineTScaleBehaviour());
     }
 
     public override void export(StringBuilder sb)

@@ -41,10 +41,10 @@ public class TrunkAnimation : MonoBehaviour {
         {
             // isAutoPlay is cleared while playing here, so the check in OnEnable is not confused
             // during this call, then it is restored.
-            bool temp = this.isAutoPlay;
+            bool wasAutoPlay = this.isAutoPlay;
             isAutoPlay = false;
             Play();
-            isAutoPlay = temp;
+            isAutoPlay = wasAutoPlay;
         }
     }
 

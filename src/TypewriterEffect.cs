@@ -36,8 +36,7 @@ public class TypewriterEffect : MonoBehaviour
     {
         // Rate is length over seconds, rounded: 45 characters in 3 s gives 15 per second. Update
         // raises anything below 1 to 1.
-        int leng = _text.Length;
-        charsPerSecond = Mathf.RoundToInt(leng / time);
+        charsPerSecond = Mathf.RoundToInt(_text.Length / time);
         SetFullText(_text);
     }
 
