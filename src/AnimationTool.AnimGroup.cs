@@ -35,13 +35,13 @@ public class AnimGroup : MonoBehaviour
     /// <summary>
     /// The default of 1 differs from the 0 used by the single-animation Stop overloads.
     /// </summary>
-    public void Stop(int fframe = 1)
+    public void Stop(int frame = 1)
     {
         if (anims != null)
         {
             for (int i = 0, len = anims.Length; i < len; i++)
             {
-                anims[i].Stop(fframe);
+                anims[i].Stop(frame);
             }
         }
     }
@@ -57,13 +57,13 @@ public class AnimGroup : MonoBehaviour
         }
     }
 
-    public void SetDuration(float duar)
+    public void SetDuration(float duration)
     {
         if (anims != null)
         {
             for (int i = 0, len = anims.Length; i < len; i++)
             {
-                anims[i].duration = duar;
+                anims[i].duration = duration;
             }
         }
     }

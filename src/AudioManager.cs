@@ -328,12 +328,12 @@ public class AudioManager : MonoBehaviour
             if (mRateVolume != value)
             {
                 mRateVolume = value;
-                var v1 = mGlobalVolume;
-                var v2 = mGlobalEffectVolume;
+                var globalVolume = mGlobalVolume;
+                var globalEffectVolume = mGlobalEffectVolume;
                 mGlobalVolume = -1;
                 mGlobalEffectVolume = -1;
-                effectVolume = v2;
-                soundVolume = v1;
+                effectVolume = globalEffectVolume;
+                soundVolume = globalVolume;
             }
         }
     }

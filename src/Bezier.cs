@@ -37,8 +37,8 @@ public class Bezier
 	    var cur_point = GetPointAtTime(Mathf.Min(t, 0.9999f));
 	    // Direction comes from a small step forward; at the end of the path the step is taken
 	    // backward.
-	    float incree_t = Mathf.Min(t+0.0001f, 1);
-	    return (Vector3.Normalize(GetPointAtTime(incree_t) - cur_point));
+	    float next_t = Mathf.Min(t+0.0001f, 1);
+	    return (Vector3.Normalize(GetPointAtTime(next_t) - cur_point));
     }
 
     // 计算贝塞尔曲线长度
@@ -51,22 +51,22 @@ public class Bezier
                 return;
             }
 
-            var clacLenthP = Vector3.zero;
+            var prev_point = Vector3.zero;
 	    length = 0;
 	    // Approximates the curve length with 100 chords. For example, a straight quadratic curve
 	    // from (0,0,0) to (10,0,0) sums to 10.
 	    for (int i = 0; i <= step; i++)
 	    {
-		    var pep = i * 1f / step;
-		    if (pep == 0)
+		    var t = i * 1f / step;
+		    if (t == 0)
 		    {
-			    clacLenthP = p0;
+			    prev_point = p0;
 		    }
 		    else
 		    {
-			    var cur_point = GetPointAtTime(pep);
-			    length += Vector3.Distance(cur_point, clacLenthP);
-			    clacLenthP = cur_point;
+			    var cur_point = GetPointAtTime(t);
+			    length += Vector3.Distance(cur_point, prev_point);
+			    prev_point = cur_point;
 		    }
 	    }
     }

@@ -37,11 +37,11 @@ public class BezierGroup
 	    float sum_len = 0;
 	    for (int i = 0; i < beziers.Count; i++)
 	    {
-		    var bbs = beziers[i];
-		    sum_len += bbs.length;
-		    if (real_t_length < sum_len && bbs.length != 0)
+		    var bezier = beziers[i];
+		    sum_len += bezier.length;
+		    if (real_t_length < sum_len && bezier.length != 0)
 		    {
-			    return beziers[i].GetPointAtTime((real_t_length - sum_len + bbs.length)/bbs.length);
+			    return beziers[i].GetPointAtTime((real_t_length - sum_len + bezier.length)/bezier.length);
 		    }
 	    }
 	    return beziers[beziers.Count - 1].GetPointAtTime(1);
@@ -52,8 +52,8 @@ public class BezierGroup
         //  取微小偏移值，这样效率较低
         var cur_point = GetPointAtTime(Mathf.Min(t, 0.9999f));
 
-        float incree_t = Mathf.Min(t + 0.0001f, 1);
-        var dir = Vector3.Normalize(GetPointAtTime(incree_t) - cur_point);
+        float next_t = Mathf.Min(t + 0.0001f, 1);
+        var dir = Vector3.Normalize(GetPointAtTime(next_t) - cur_point);
         return dir;
     }
 

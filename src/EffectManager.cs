@@ -55,7 +55,6 @@ public class EffectManager : MonoBehaviour, ISington
     {
         // Stops at the first missing prefab or role and fires onPlayFinish then; earlier entries
         // are already playing. The callback is never fired on success.
-        EffectInfo[] infos = new EffectInfo[info.Length];
         for (int i = 0, len = info.Length; i < len; i++)
         {
             BattleRole role = null;
@@ -89,15 +88,12 @@ public class EffectManager : MonoBehaviour, ISington
             effect.startDelay += delay;
             effect.offset += offset;
 
-            infos[i] = effect;
-
             PlayEffect(effect, fromRole, toRole);
         }
     }
 
     public void PlayEffectOffset(EffectInfo info, BattleRole fromRole, BattleRole toRole, float delay, Vector3 offset, System.Action onPlayFinish = null)
     {
-        EffectInfo[] infos = new EffectInfo[1];
         BattleRole role = null;
 
         if (info)
@@ -117,8 +113,6 @@ public class EffectManager : MonoBehaviour, ISington
         EffectInfo effect = GameObject.Instantiate(info).GetComponent<EffectInfo>();
         effect.startDelay += delay;
         effect.offset += offset;
-
-        infos[0] = effect;
 
         PlayEffect(effect, fromRole, toRole);
     }

@@ -59,19 +59,19 @@ public class FantasyLineAnimation : TTweenAnimation
 
     protected void CalculateRotation(float TimeValue, GameObject Obj)
     {
-        float temp = fantasyCurve.Evaluate(TimeValue);
+        float curveValue = fantasyCurve.Evaluate(TimeValue);
         // The slope is estimated by sampling the curve one deltaTime further ahead. A deltaTime of
         // zero divides by zero.
-        float temp2 = (Mathf.Atan((fantasyCurve.Evaluate(TimeValue + Time.deltaTime) - temp) / Time.deltaTime)) * 180 / Mathf.PI;
+        float slopeAngle = (Mathf.Atan((fantasyCurve.Evaluate(TimeValue + Time.deltaTime) - curveValue) / Time.deltaTime)) * 180 / Mathf.PI;
         if (mClock)
         {
-            Obj.transform.localEulerAngles = new Vector3(0, 0, temp2);
+            Obj.transform.localEulerAngles = new Vector3(0, 0, slopeAngle);
         }
         else
         {
             // When playing in reverse, the sprite is turned 180 degrees so it faces the direction
             // of travel.
-            Obj.transform.localEulerAngles = new Vector3(0, 0, (temp2 - 180));
+            Obj.transform.localEulerAngles = new Vector3(0, 0, (slopeAngle - 180));
         }
     }
 }

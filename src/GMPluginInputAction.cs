@@ -7,13 +7,13 @@ public class GMPluginInputAction : MonoBehaviour
     public string luaInit;
     [TextArea(10, 50)]
     public string lua;
-    InputField t;
+    InputField inputField;
     void Awake()
     {
-        t = GetComponent<InputField>();
-        t.onValueChanged.AddListener((v) =>
+        inputField = GetComponent<InputField>();
+        inputField.onValueChanged.AddListener((v) =>
         {
-            SLua.LuaState.main.setObject("gm_plugin_input_herolv", t);
+            SLua.LuaState.main.setObject("gm_plugin_input_herolv", inputField);
             GMPlugin.instance.DoString(lua);
         });
     }
@@ -22,7 +22,7 @@ public class GMPluginInputAction : MonoBehaviour
     {
         if (SLua.LuaState.main != null)
         {
-            SLua.LuaState.main.setObject("gm_plugin_input_herolv", t);
+            SLua.LuaState.main.setObject("gm_plugin_input_herolv", inputField);
             GMPlugin.instance.DoString(luaInit);
         }
     }

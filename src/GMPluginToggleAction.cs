@@ -7,14 +7,14 @@ public class GMPluginToggleAction : MonoBehaviour
     public string luaInit;
     [TextArea(10, 50)]
     public string lua;
-    Toggle t;
+    Toggle toggle;
     void Awake()
     {
-        t = GetComponent<Toggle>();
-        t.onValueChanged.AddListener((v) =>
+        toggle = GetComponent<Toggle>();
+        toggle.onValueChanged.AddListener((v) =>
         {
             GMPlugin.instance.DoString("value=" + (v ? "true" : "false"));
-            SLua.LuaState.main.setObject("gm_plugin_toggle", t);
+            SLua.LuaState.main.setObject("gm_plugin_toggle", toggle);
             GMPlugin.instance.DoString(lua);
         });
     }
@@ -22,7 +22,7 @@ public class GMPluginToggleAction : MonoBehaviour
     {
         if (SLua.LuaState.main != null)
         {
-            SLua.LuaState.main.setObject("gm_plugin_toggle", t);
+            SLua.LuaState.main.setObject("gm_plugin_toggle", toggle);
             GMPlugin.instance.DoString(luaInit);
         }
     }

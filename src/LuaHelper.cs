@@ -51,11 +51,11 @@ public class LuaHelper : MonoBehaviour, ISington
         SceneManager.LoadScene(0);
     }
 
-    private static DateTime Utc = new DateTime(1970, 1, 1);
+    private static DateTime UnixEpoch = new DateTime(1970, 1, 1);
 
     public static double GetMillisecond()
     {
-        return (System.DateTime.UtcNow - Utc).TotalMilliseconds;
+        return (System.DateTime.UtcNow - UnixEpoch).TotalMilliseconds;
     }
 
     public static string PathCombine(string a, string b)

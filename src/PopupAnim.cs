@@ -8,19 +8,19 @@ public class PopupAnim : MonoBehaviour
         // The CanvasGroup is added first, so the AlphaAnimation has a group to fade.
         gameObject.AddComponent<CanvasGroup>();
 
-        var script = gameObject.AddComponent<ScaleAnimation>();
-        script.isAutoPlay = true;
-        script.duration = 0.3f;
+        var scaleAnim = gameObject.AddComponent<ScaleAnimation>();
+        scaleAnim.isAutoPlay = true;
+        scaleAnim.duration = 0.3f;
         // The popup grows from half size to full size over 0.3 seconds while fading in.
-        script.from = new Vector3(0.5f, 0.5f, 0.5f);
-        script.to = new Vector3(1, 1, 1);
-        script.Play();
+        scaleAnim.from = new Vector3(0.5f, 0.5f, 0.5f);
+        scaleAnim.to = Vector3.one;
+        scaleAnim.Play();
 
-        var script2 = gameObject.AddComponent<AlphaAnimation>();
-        script2.isAutoPlay = true;
-        script2.duration = 0.3f;
-        script2.from = 0;
-        script2.to = 1;
-        script2.Play();
+        var alphaAnim = gameObject.AddComponent<AlphaAnimation>();
+        alphaAnim.isAutoPlay = true;
+        alphaAnim.duration = 0.3f;
+        alphaAnim.from = 0;
+        alphaAnim.to = 1;
+        alphaAnim.Play();
     }
 }

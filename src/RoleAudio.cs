@@ -36,11 +36,11 @@ public class RoleAudio : MonoBehaviour
             {
                 // The upper bound is exclusive, so allWeight should equal the sum of the weights.
                 int r = Random.Range(0, audios.allWeight);
-                int cl = 0;
+                int cumulativeWeight = 0;
                 for (int i = 0; i < audios.audioNames.Length; i++)
                 {
-                    cl += audios.weights[i];
-                    if (cl > r)
+                    cumulativeWeight += audios.weights[i];
+                    if (cumulativeWeight > r)
                     {
                         index = i;
                         break;

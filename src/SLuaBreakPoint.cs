@@ -166,11 +166,11 @@ public class SLuaBreakPoint : MonoBehaviour, ISington
     {
         try
         {
-            TcpClient client = server.EndAcceptTcpClient(rs);
-            string address = ((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString();
-            string port = ((IPEndPoint)client.Client.RemoteEndPoint).Port.ToString();
+            TcpClient tcpClient = server.EndAcceptTcpClient(rs);
+            string address = ((IPEndPoint)tcpClient.Client.RemoteEndPoint).Address.ToString();
+            string port = ((IPEndPoint)tcpClient.Client.RemoteEndPoint).Port.ToString();
             UnityEngine.Debug.Log(address + ":" + port + " Connected!");
-            _tcpClient = client;
+            _tcpClient = tcpClient;
         
             BeginAccept();
         }

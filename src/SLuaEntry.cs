@@ -28,9 +28,9 @@ public class SLuaEntry : MonoBehaviour, ISington
         lua.luaState.doFile("launcher");
     }
 
-    private byte[] LoaderDel(string oname)
+    private byte[] LoaderDel(string moduleName)
     {
-        string fileName = SlothALG.EncodeHexString(oname);
+        string fileName = SlothALG.EncodeHexString(moduleName);
 
         for (int i = 0; i < luaEncodePaths.Length; ++i)
         {
@@ -43,11 +43,11 @@ public class SLuaEntry : MonoBehaviour, ISington
             }
         }
 
-        var newStringBuilder = Resources.Load<TextAsset>(fileName);
-        if (newStringBuilder == null) return null;
-        var newbys = newStringBuilder.bytes;
-        newbys = DealLuaBytes(newbys);
-        return newbys;
+        var textAsset = Resources.Load<TextAsset>(fileName);
+        if (textAsset == null) return null;
+        var assetBytes = textAsset.bytes;
+        assetBytes = DealLuaBytes(assetBytes);
+        return assetBytes;
     }
 
     private byte[] DealLuaBytes(byte[] bytes)

@@ -4,7 +4,7 @@ using UnityEngine;
 public class ScaleAnimation : TTweenAnimation
 {
     public Vector3 from = new Vector3(0.5f, 0.5f, 0.5f);
-    public Vector3 to = new Vector3(1, 1, 1);
+    public Vector3 to = Vector3.one;
 
     protected override void TweenPlayIntervarl(float value)
     {

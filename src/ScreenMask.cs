@@ -43,9 +43,9 @@ public class ScreenMask : Image, IPointerClickHandler, IPointerDownHandler {
         // Scale against a 750x1344 reference layout, taking the smaller ratio so the hole fits
         // both axes. For example, on 1080x1920 this gives min(1.44, 1.43) = 1.43, so a width of
         // 100 becomes 143.
-        float asp1 = Screen.width / 750f;
-        float asp2 = Screen.height / 1344f;
-        asp = Mathf.Min(asp1, asp2);
+        float widthScale = Screen.width / 750f;
+        float heightScale = Screen.height / 1344f;
+        asp = Mathf.Min(widthScale, heightScale);
         perfectWidth = perfectWidth * asp;
 
         // Awake needs a ShaderAnimation component and an assigned maskBtn on the same object. If
@@ -135,17 +135,17 @@ public class ScreenMask : Image, IPointerClickHandler, IPointerDownHandler {
         yield return StartCoroutine(shaderAnimation.YieldPlay());
 
         // 背景透明度从0.7f淡化到0f
-        float t = Time.time;
+        float startTime = Time.time;
         while (true) {
             // Multiplying by 2 makes the fade finish after 0.5 s. The value is clamped at 1 so the
             // loop ends exactly on full transparency.
-            float t1 = (Time.time - t)*2 ;
-            if (t1 > 1f)
+            float progress = (Time.time - startTime)*2 ;
+            if (progress > 1f)
             {
-                t1 = 1f;
+                progress = 1f;
             }
-            this.color = new Color(1f, 1f, 1f, Mathf.Lerp(0.7f, 0, t1));
-            if (t1 == 1f)
+            this.color = new Color(1f, 1f, 1f, Mathf.Lerp(0.7f, 0, progress));
+            if (progress == 1f)
                 break;
             yield return new WaitForEndOfFrame();
         }

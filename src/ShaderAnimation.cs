@@ -36,9 +36,9 @@ public class ShaderAnimation : TTweenAnimation
                 // is 0, this divides by zero.
                 var tovzInverse = 1.0f / toV.z;
                 var fromvzInverse = 1.0f / fromV.z;
-                var aveZ = fromvzInverse - (fromvzInverse - tovzInverse) * value;
-                var to1 = Vector3.Lerp(fromV, toV, value);
-                mat.SetVector(shaderName, new Vector3(to1.x, to1.y, 1.0f / aveZ));
+                var inverseZ = fromvzInverse - (fromvzInverse - tovzInverse) * value;
+                var lerped = Vector3.Lerp(fromV, toV, value);
+                mat.SetVector(shaderName, new Vector3(lerped.x, lerped.y, 1.0f / inverseZ));
                 break;
             case ShaderAnimationType.Color:
                 mat.SetColor(shaderName, Color.Lerp(fromC, toC, value));

@@ -13,8 +13,7 @@ public class SuperObjectPool
     /// </summary>
     static public void Create<T>(OPCreateDelegate create, OPClearDelegate clear)
     {
-        SinglePool pool = new SinglePool(create, clear);
-        pools[typeof(T)] = pool;
+        pools[typeof(T)] = new SinglePool(create, clear);
     }
 
     static public void Remove<T>()
@@ -27,8 +26,7 @@ public class SuperObjectPool
 
     static public T Get<T>()
     {
-        object o = pools[typeof(T)].Get();
-        return (T)o;
+        return (T)pools[typeof(T)].Get();
     }
 
     static public void Push<T>(T o)
