@@ -48,8 +48,7 @@ namespace UnityEngine
         public void AddClip(AnimationClip clip, string newName)
         {
             if (clip == null) return;
-            var old = this[newName];
-            if (old != null) RemoveClip(newName);
+            if (this[newName] != null) RemoveClip(newName);
             m_Clips.Add(clip); m_ClipNames.Add(newName);
             States.Add(new AnimationState(clip, newName) { wrapMode = clip.wrapMode });
         }
@@ -92,7 +91,7 @@ namespace UnityEngine
         [SerializeField] bool m_Loop = true;
         [SerializeField] float m_SimulationSpeed = 1f;
         bool m_Playing, m_Paused;
-        float m_Time, m_Since;   // time accumulated, scaled time since it was last resumed
+        float m_Time;   // simulated time
 
         public partial struct MainModule
         {
@@ -102,7 +101,7 @@ namespace UnityEngine
         }
         public MainModule main => new MainModule(this);
 
-        float Elapsed => m_Time + (m_Playing && !m_Paused ? (Time.time - m_Since) * m_SimulationSpeed : 0f);
+        float Elapsed => m_Time;
         public bool isPlaying => m_Playing && !m_Paused && (m_Loop || Elapsed < m_Duration);
 
         IEnumerable<ParticleSystem> Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };

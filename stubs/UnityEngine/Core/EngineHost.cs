@@ -20,7 +20,6 @@ namespace UnityEngine
         public static event Action onReset;
 
         static partial void ResetUI();
-        static partial void ResetPlayables();
         static partial void RenderCameras();
         static partial void RebuildGraphics();
 
@@ -311,7 +310,6 @@ namespace UnityEngine
             Resources.Reset();
             PlayerPrefs.ResetMemory();
             ResetUI();
-            ResetPlayables();
             onReset?.Invoke();
         }
     }

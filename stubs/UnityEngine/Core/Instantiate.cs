@@ -127,12 +127,12 @@ namespace UnityEngine
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return t.GetArrayRank() == 1 && IsElement(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsElement(t.GetGenericArguments()[0]);
-            if (t.IsValueType) return !t.IsGenericType && (t.Assembly == typeof(Object).Assembly || Ser(t));
-            return t.IsClass && Ser(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && !typeof(Delegate).IsAssignableFrom(t)
+            if (t.IsValueType) return !t.IsGenericType && (t.Assembly == typeof(Object).Assembly || HasSerializableAttribute(t));
+            return t.IsClass && HasSerializableAttribute(t) && !t.IsAbstract && !t.IsGenericTypeDefinition && !typeof(Delegate).IsAssignableFrom(t)
                 && t.Assembly != typeof(object).Assembly && t.Assembly != typeof(List<>).Assembly;
         }
 
-        static bool Ser(Type t) => t.IsDefined(typeof(SerializableAttribute), false);
+        static bool HasSerializableAttribute(Type t) => t.IsDefined(typeof(SerializableAttribute), false);
         static bool IsElement(Type t) => !t.IsArray && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) && IsSerializable(t);
 
         static object CopyValue(object v, Type type, Dictionary<object, object> map, int depth)

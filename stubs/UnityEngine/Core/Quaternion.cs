@@ -29,12 +29,12 @@ namespace UnityEngine
                     ey = (float)Math.Atan2(-2f * (x * z - w * y), 1f - 2f * (y * y + z * z));
                     ez = 0f;
                 }
-                return new Vector3(Norm(ex * Mathf.Rad2Deg), Norm(ey * Mathf.Rad2Deg), Norm(ez * Mathf.Rad2Deg));
+                return new Vector3(NormalizeAngle(ex * Mathf.Rad2Deg), NormalizeAngle(ey * Mathf.Rad2Deg), NormalizeAngle(ez * Mathf.Rad2Deg));
             }
             set { this = Euler(value); }
         }
 
-        static float Norm(float a)
+        static float NormalizeAngle(float a)
         {
             a %= 360f;
             if (a < 0f) a += 360f;

@@ -64,8 +64,7 @@ namespace UnityEngine
             if (ReferenceEquals(p, m_Parent)) return;
             bool wasActive = m_GameObject.activeInHierarchy;
             Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
-            var old = m_Parent;
-            old?.m_Children.Remove(this);
+            m_Parent?.m_Children.Remove(this);
             m_Parent = p;
             p?.m_Children.Add(this);
             if (worldPositionStays)

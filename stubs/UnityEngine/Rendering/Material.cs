@@ -24,11 +24,11 @@ namespace UnityEngine
         }
         public static int globalMaximumLOD { get; set; } = int.MaxValue;
 
-        public static void SetGlobalColor(string name, Color value) => s_Globals[PropertyToID(name)] = Material.V(value);
+        public static void SetGlobalColor(string name, Color value) => s_Globals[PropertyToID(name)] = (Vector4)value;
         public static void SetGlobalVector(string name, Vector4 value) => s_Globals[PropertyToID(name)] = value;
         public static Vector4 GetGlobalVector(string name) => s_Globals.TryGetValue(PropertyToID(name), out var v) && v is Vector4 f ? f : Vector4.zero;
         public static Vector4 GetGlobalVector(int id) => s_Globals.TryGetValue(id, out var v) && v is Vector4 f ? f : Vector4.zero;
-        public static Color GetGlobalColor(string name) => Material.C(GetGlobalVector(name));
+        public static Color GetGlobalColor(string name) => GetGlobalVector(name);
 
         internal static void ResetAll() { s_Globals.Clear(); s_Shaders.Clear(); globalMaximumLOD = int.MaxValue; }
     }
@@ -64,8 +64,8 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => m_Props[Shader.PropertyToID(name)] = value;
         public float GetFloat(string name) => GetFloat(Shader.PropertyToID(name));
         public float GetFloat(int nameID) => m_Props.TryGetValue(nameID, out var v) && v is float f ? f : 0f;
-        public void SetColor(string name, Color value) => m_Props[Shader.PropertyToID(name)] = V(value);
-        public Color GetColor(string name) => C(GetVector(name));
+        public void SetColor(string name, Color value) => m_Props[Shader.PropertyToID(name)] = (Vector4)value;
+        public Color GetColor(string name) => GetVector(name);
         public void SetVector(string name, Vector4 value) => m_Props[Shader.PropertyToID(name)] = value;
         public void SetVector(int nameID, Vector4 value) => m_Props[nameID] = value;
         public Vector4 GetVector(string name) => GetVector(Shader.PropertyToID(name));
@@ -80,9 +80,6 @@ namespace UnityEngine
         public void SetTextureOffset(int nameID, Vector2 value) => m_Offsets[nameID] = value;
         public Vector2 GetTextureOffset(string name) => GetTextureOffset(Shader.PropertyToID(name));
         public Vector2 GetTextureOffset(int nameID) => m_Offsets.TryGetValue(nameID, out var v) ? v : Vector2.zero;
-
-        internal static Vector4 V(Color c) => new Vector4(c.r, c.g, c.b, c.a);
-        internal static Color C(Vector4 v) => new Color(v.x, v.y, v.z, v.w);
     }
 }
 

@@ -62,7 +62,7 @@ namespace UnityEngine
 
         public static Texture2D whiteTexture
         {
-            get { if (s_White == null) { s_White = new Texture2D(4, 4) { name = "UnityWhite" }; Array.Fill(s_White.pixels32, (Color32)Color.white); } return s_White; }
+            get { if (s_White == null) { s_White = new Texture2D(4, 4) { name = "UnityWhite" }; Array.Fill(s_White.pixels32, Color.white); } return s_White; }
         }
 
         public Color GetPixel(int x, int y) { var c = Sample(x, y); if (format == TextureFormat.RGB24) c.a = 255; return c; }
@@ -72,7 +72,7 @@ namespace UnityEngine
         // copies pixels from RenderTexture.active (the screen when null) into this texture at (destX, destY)
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
         {
-            var src = RenderTexture.active != null ? (Texture)RenderTexture.active : RenderTexture.screen;
+            var src = RenderTexture.active != null ? RenderTexture.active : RenderTexture.screen;
             var d = pixels32; var sp = src.pixels32;
             for (int y = 0; y < (int)source.height; y++)
                 for (int x = 0; x < (int)source.width; x++)
