@@ -131,12 +131,12 @@ public class TImage : TXImage
             return;
         }
         if (sprite != null) {
-            var v2 = sprite.pivot;
+            var pivot = sprite.pivot;
             // Sprite.pivot is in pixels, while RectTransform.pivot is normalised 0..1. Example:
             // pivot (50, 25) on a 100x50 rect gives (0.5, 0.5).
-            v2.x /= sprite.rect.width;
-            v2.y /= sprite.rect.height;
-            rectTransform.pivot = v2;
+            pivot.x /= sprite.rect.width;
+            pivot.y /= sprite.rect.height;
+            rectTransform.pivot = pivot;
         }
     }
 
