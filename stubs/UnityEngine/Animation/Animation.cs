@@ -88,9 +88,7 @@ namespace UnityEngine
     public partial class ParticleSystem : Component
     {
         [SerializeField] float m_Duration = 5f;
-        [SerializeField] bool m_Loop = true;
         [SerializeField] float m_SimulationSpeed = 1f;
-        bool m_Playing, m_Paused;
         float m_Time;   // simulated time
 
         public partial struct MainModule
@@ -101,19 +99,15 @@ namespace UnityEngine
         }
         public MainModule main => new MainModule(this);
 
-        float Elapsed => m_Time;
-        public bool isPlaying => m_Playing && !m_Paused && (m_Loop || Elapsed < m_Duration);
-
         IEnumerable<ParticleSystem> Systems(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
 
-        // advances the systems by t seconds and leaves them paused, as Unity does
+        // advances the systems' simulated time by t seconds
         public void Simulate(float t, bool withChildren = true, bool restart = true, bool fixedTimeStep = true)
         {
             foreach (var p in Systems(withChildren))
             {
-                float baseTime = restart ? 0f : p.Elapsed;
+                float baseTime = restart ? 0f : p.m_Time;
                 p.m_Time = baseTime + t * p.m_SimulationSpeed;
-                p.m_Playing = true; p.m_Paused = true;
             }
         }
     }
